@@ -1,0 +1,15 @@
+using System;
+
+namespace Spine {
+	/// <summary>
+	/// Composite values combine the bit flags: 7 is 1|2|4 and 6 is 2|4.
+	/// </summary>
+	[Flags]
+	public enum TransformMode {
+		Normal = 0,
+		OnlyTranslation = 7,
+		NoRotationOrReflection = 1,
+		NoScale = 2,
+		NoScaleOrReflection = 6
+	}
+}
