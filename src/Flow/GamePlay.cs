@@ -64,7 +64,7 @@ namespace Flow
         float pipe_percent;
         internal Texture2D particle;
         Texture2D circle;
-        int stars = 0;
+        internal int stars = 0;
 
         #endregion
 

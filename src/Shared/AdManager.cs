@@ -62,7 +62,7 @@ namespace Shared
                 mAdView.AdListener = banner_listener;
 
                 
-                AdRequest adrequest = new AdRequest.Builder().AddTestDevice(this.test_device_id).Build();
+                Android.Gms.Ads.AdRequest adrequest = new Android.Gms.Ads.AdRequest.Builder().AddTestDevice(this.test_device_id).Build();
                 mAdView.LoadAd(adrequest);
 
 
@@ -112,7 +112,7 @@ namespace Shared
         {
             if (!this.mInterstitialAd.IsLoaded)
             {
-                AdRequest adrequest = new AdRequest.Builder().AddTestDevice(this.test_device_id).Build();
+                Android.Gms.Ads.AdRequest adrequest = new Android.Gms.Ads.AdRequest.Builder().AddTestDevice(this.test_device_id).Build();
                 this.mInterstitialAd.LoadAd(adrequest);
             }
         }
@@ -166,7 +166,7 @@ namespace Shared
         {
             if (!this.reward.IsLoaded)
             {
-                this.reward.LoadAd(this.rewarded_videoID, new AdRequest.Builder().AddTestDevice(this.test_device_id).Build());
+                this.reward.LoadAd(this.rewarded_videoID, new Android.Gms.Ads.AdRequest.Builder().AddTestDevice(this.test_device_id).Build());
 
 
             }
@@ -174,7 +174,7 @@ namespace Shared
 
         public void ShowRewardedVideo()
         {
-            if (AdManager.adPriority == AdPriority.Google)
+            if (ScreenManager._instance.adPriority == ScreenManager.AdPriority.Google)
             {
                 if (this.reward.IsLoaded)
                 {

@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using MonoGame.Extended.BitmapFonts;
 using static Shared.AdManager;
-using static Flow.ScreenManager;
+using static Shared.ScreenManager;
 
 namespace Shared
 {
@@ -143,7 +143,7 @@ namespace Shared
                         // Centres the label in a 100-pixel slot at scale 0.4. For example, a
                         // 60-pixel string starts at 110 + 0.4 * (100 - 60) / 2 = 118. Coin rows
                         // use 125 instead of 110.
-                        spriteBatch.DrawString(GameScreen.gameFont, coinText[i], Vector2(110 + 0.4f * (100 - GameScreen.gameFont.MeasureString(coinText[i] ?? "").X) / 2, 130 + i * 90), ColorUpdate(133, 88, 65), 0, Vector2(0, 0), 0.4f, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(GameScreen.gameFont, coinText[i], Vector2(110 + 0.4f * (100 - GameScreen.gameFont.MeasureString(coinText[i] ?? "").X) / 2, 130 + i * 90), ColorUpdate(133, 88, 65, 255), 0, Vector2(0, 0), 0.4f, SpriteEffects.None, 0);
                         if (clicked_button_number == i)
                         {
                             // Drawn with its origin at half the texture size around the button's
@@ -170,7 +170,7 @@ namespace Shared
                     {
                         spriteBatch.Draw(_texture[5], Vector2(228, 117 + i * 90), Color.White);
                     }
-                    spriteBatch.DrawString(GameScreen.gameFont, coinText[i] ?? "", Vector2(125 + 0.4f * (100 - GameScreen.gameFont.MeasureString(coinText[i] ?? "").X) / 2, 130 + i * 90), ColorUpdate(133, 88, 65), 0, Vector2(0, 0), 0.4f, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(GameScreen.gameFont, coinText[i] ?? "", Vector2(125 + 0.4f * (100 - GameScreen.gameFont.MeasureString(coinText[i] ?? "").X) / 2, 130 + i * 90), ColorUpdate(133, 88, 65, 255), 0, Vector2(0, 0), 0.4f, SpriteEffects.None, 0);
                     if (i == clicked_button_number)
                     {
                         spriteBatch.Draw(_texture[3], Vector2(305 + _texture[3].Width / 2, 113 + i * 90 + _texture[3].Height / 2), null, Color.White, 0f, Vector2(_texture[3].Width / 2, _texture[3].Height / 2), clicked_button.GetScale(), SpriteEffects.None, 0);

@@ -172,7 +172,7 @@ namespace Shared
 
                 case (int)ClickTask.Music:
                     screenManager.MusicUpdate();
-                    AudioManager.PlayMusic("bg");
+                    AudioManager.PlayMusic("bg", true);
                     break;
 
                 case (int)ClickTask.Back:

@@ -46,10 +46,10 @@ namespace Shared
             switch (ScreenManager.language)
             {
                 case ScreenManager.Language.English:
-                    GameScreen.Text_Scaling = 0.75f;
+                    Text_Scaling = 0.75f;
                     break;
                 case ScreenManager.Language.NonEnglish:
-                    GameScreen.Text_Scaling = 0.6f;
+                    Text_Scaling = 0.6f;
                     break;
                 default:
                     break;

@@ -1681,7 +1681,7 @@ namespace Shared
             // Yes moves the task to the background instead of finishing the activity.
             alert.SetPositiveButton("Yes", (senderAlert, args) =>
             {                
-                ((Android.App.Activity)Microsoft.Xna.Framework.Game.Activity).MoveTaskToBack(true);
+                ((Android.App.Activity)_activiy).MoveTaskToBack(true);
             });
 
             alert.SetNegativeButton("No", (senderAlert, args) =>

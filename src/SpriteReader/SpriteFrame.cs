@@ -1,0 +1,31 @@
+using System;
+using Microsoft.Xna.Framework;
+
+namespace SpriteReader
+{
+    /// <summary>
+    /// One frame of a sprite sheet, from a packer's "{{x,y},{w,h}}" rectangle.
+    /// </summary>
+    public class SpriteFrame
+    {
+        /// <summary>
+        /// The frame's area in the sheet; a rotated frame lies on its side there (w and h swapped).
+        /// </summary>
+        public Rectangle _source;
+        /// <summary>
+        /// Half the frame's size, for drawing around its middle.
+        /// </summary>
+        public Vector2 center;
+
+        public SpriteFrame(string textureRect, bool rotated, bool trimmed)
+        {
+            string[] n = textureRect.Replace("{", "").Replace("}", "").Split(',');
+            int x = int.Parse(n[0].Trim());
+            int y = int.Parse(n[1].Trim());
+            int w = int.Parse(n[2].Trim());
+            int h = int.Parse(n[3].Trim());
+            _source = rotated ? new Rectangle(x, y, h, w) : new Rectangle(x, y, w, h);
+            center = new Vector2(_source.Width / 2f, _source.Height / 2f);
+        }
+    }
+}
