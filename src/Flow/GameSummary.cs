@@ -56,7 +56,7 @@ namespace Flow
             {
                 // The middle star sits higher, and each star starts 10 frames after the previous.
                 _stars[i] = new Star(Vector2(150 + i * 90, i == 1 ? 290 : 310), 0, 10 + i * 10, new Vector2(0.6f, 0.6f), i + 1);
-                _buttons[i] = new CustomButton(_names[i], 1f, new Vector2(150 + i * 90, 540));
+                _buttons[i] = new CustomButton(_names[i], 1f, new Vector2(120 + i * 120, 540));
             }
             base.Initialize();
         }
