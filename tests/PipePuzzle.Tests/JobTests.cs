@@ -35,10 +35,13 @@ namespace PipePuzzle.Tests
         [Fact]
         public void Start_ShowsTheMainMenuAfterTheSplashAndCountsTheLaunch()
         {
-            // The fixture started the game as the start does; the splash has handed over.
-            Assert.Same(GamesSelectScreen.Instance, ScreenManager.drawableGameScreen);
+            // The fixture started the game as the start does; on a fresh database the start's
+            // splash (Start.LoadContent) counts the launch and hands over to the main menu.
+            game.Reset();
+            game.Screens.setCurrentScreen(SplashScreen.Instance, false, false);
+            Assert.True(game.StepUntil(() => game.Current == GamesSelectScreen.Instance, 5));
             Assert.NotNull(GamesSelectScreen.Instance.sprite_sheet);
-            Assert.True(game.Screens.settingArray[3] == 0 && int.Parse(Info().Launch) >= 1);
+            Assert.Equal("1", Info().Launch);
         }
 
         [Fact]
@@ -110,8 +113,10 @@ namespace PipePuzzle.Tests
             Assert.Equal(5, board._list_of_flow_pairs.Count);
             Assert.Equal("Fixed_1", board.game_matrix[0, 2]);
 
-            List<Point> path = Solver.Solve(board)[0];
-            FlowPair pair = board._list_of_flow_pairs.Values.First();
+            // The last pair's path turns all four ways, so each direction of a drag is tried.
+            List<Point> path = Solver.Solve(board).Last();
+            FlowPair pair = board._list_of_flow_pairs.Values.Last();
+            Assert.Equal(4, path.Zip(path.Skip(1), (a, b) => b - a).Distinct().Count());
             game.Drag(path);
 
             Assert.True(pair.Is_Flow_End_Connected());
@@ -137,10 +142,9 @@ namespace PipePuzzle.Tests
             Assert.Equal(3, saved.Star);
             Assert.Equal(2, Package("Regular").OpenedLevels);
 
-            // The summary's Next button plays level 2.
-            game.Tap(120, 540);
-            Assert.Same(GamePlay.Instance, game.Current);
-            Assert.Equal(2, CastlePage.GamePlayLevel);
+            // Back leaves the summary for the level page (its Next button: the rate prompt test).
+            game.Screens.onBackKey();
+            Assert.Same(LevelPage.Instance, game.Current);
         }
 
         [Fact]
@@ -211,6 +215,8 @@ namespace PipePuzzle.Tests
             Assert.Equal("1", Info().Music);
             game.Tap(310, 333, 2);
             Assert.Equal("0", Info().Sound);
+            game.Tap(310, 403, 2);
+            Assert.Equal("0", Info().Music);
 
             game.Tap(240, 475, 2);
             Assert.Contains("market://details?id=", game.Said());
@@ -224,7 +230,8 @@ namespace PipePuzzle.Tests
         public void LockedPack_UnlocksForItsPriceOrSaysNotEnoughCoins()
         {
             game.Reset();
-            game.Screens.UpdateCoins(150);
+            // Exactly the first locked pack's price, so the purchase lands on the price boundary.
+            game.Screens.UpdateCoins(100);
             game.Tap(240, 500, 8);
             game.StepUntil(() => game.Current == CastlePage.Instance);
 
@@ -233,13 +240,13 @@ namespace PipePuzzle.Tests
             Assert.Contains("Package Unlocked", game.Said());
             Assert.True(Package("Size 5 Mania").IsOpen);
             Assert.True(CastlePage.Instance.packages[1].is_open);
-            Assert.Equal("50", Info().TotalCoin);
+            Assert.Equal("0", Info().TotalCoin);
 
             game.Answer("1\n1\n");
             game.Tap(240, 466, 2);
             Assert.Contains("Not Enough Coins", game.Said());
             Assert.False(Package("Size 6 Mania").IsOpen);
-            Assert.Equal(50, game.Screens.TotalCoins);
+            Assert.Equal(0, game.Screens.TotalCoins);
         }
 
         [Fact]
@@ -303,7 +310,9 @@ namespace PipePuzzle.Tests
                     WebRequest.DefaultWebProxy = new WebProxy(server.Address);
                     game.Reset();
                     game.Answer("1\n");
-                    game.Screens._bannerAd.RequestAd();
+                    // A fresh requester: the one the game made at start may still await its own
+                    // reply, and its callback reads the request field a second call replaces.
+                    new AdRequest(game.Screens, "").RequestAd();
                     string said = "";
                     Assert.True(game.StepUntil(() => (said += game.Said()).Contains("StartActivity")));
                     Assert.Contains("Update Available", said);
