@@ -181,6 +181,8 @@ namespace Flow
                                 if (_list_of_line[_list_of_line.Count - 1].row != final_row
                                         || _list_of_line[_list_of_line.Count - 1].col != final_col)
                                 {
+                                    // Trimming back to the first cell frees the dropped cells.
+                                    NotInList(_list_of_line[0].row, _list_of_line[0].col);
                                     _list_of_line.Clear();
                                     if (temp_row == first_row && temp_col == first_col)
                                     {
