@@ -1,8 +1,10 @@
 // Stand-in for Android on the desktop: MonoGame's Android host (AndroidGameActivity). On a phone
 // the touch screen feeds MonoGame's touch panel; here the mouse's left button does, through
-// TouchFeeder, so TouchPanel.GetState() and the gestures work as on a phone.
+// TouchFeeder, so TouchPanel.GetState() and the gestures work as on a phone. The keyboard's
+// Escape key is the phone's back key.
 using System;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 
@@ -35,7 +37,8 @@ namespace Microsoft.Xna.Framework
         }
 
         /// <summary>
-        /// Passes the mouse's left button to the touch panel each frame, before the screens update.
+        /// Passes the mouse's left button to the touch panel each frame, before the screens update,
+        /// and each press of Escape to the game as one press of the back key.
         /// </summary>
         public class TouchFeeder : GameComponent
         {
@@ -45,6 +48,7 @@ namespace Microsoft.Xna.Framework
             private readonly AndroidGameActivity activity;
             private bool held;
             private Vector2 last;
+            private bool backHeld;
 
             public TouchFeeder(Game game, AndroidGameActivity activity) : base(game)
             {
@@ -52,11 +56,18 @@ namespace Microsoft.Xna.Framework
                 UpdateOrder = -1;
             }
 
+            // SDL's window mouse state, kept from its motion events. Mouse.GetState() reads SDL's
+            // global state, which under some X servers (Xvfb) keeps the press point while the
+            // button is held, so a drag would never move; this one follows the pointer.
+            [DllImport("libSDL2-2.0.so.0")]
+            private static extern uint SDL_GetMouseState(out int x, out int y);
+
             public override void Update(GameTime gameTime)
             {
                 activity.ReturnToApp();
                 MouseState mouse = Mouse.GetState();
-                Vector2 position = new Vector2(mouse.X, mouse.Y);
+                SDL_GetMouseState(out int x, out int y);
+                Vector2 position = new Vector2(x, y);
                 bool down = mouse.LeftButton == ButtonState.Pressed;
                 if (down && !held)
                 {
@@ -72,6 +83,13 @@ namespace Microsoft.Xna.Framework
                 }
                 held = down;
                 last = position;
+
+                bool back = Keyboard.GetState().IsKeyDown(Keys.Escape);
+                if (back && !backHeld)
+                {
+                    Shared.ScreenManager._instance.onBackKey();
+                }
+                backHeld = back;
             }
 
             /// <summary>
