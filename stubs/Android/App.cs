@@ -56,6 +56,7 @@ namespace Android.App
 
         public void AddContentView(View view, ViewGroup.LayoutParams layoutParams)
         {
+            Window.DecorView.AddView(view);
         }
 
         // The desktop has one thread for the game and the "UI".
@@ -87,14 +88,14 @@ namespace Android.App
             }
         }
 
+        // AndroidGameActivity's override ends the game on the desktop.
         public virtual bool MoveTaskToBack(bool nonRoot)
         {
-            OnPause();
             return true;
         }
     }
 
-    public class AlertDialog : IDialogInterface
+    public class AlertDialog
     {
         public class Builder
         {
@@ -104,8 +105,6 @@ namespace Android.App
             private string negativeText;
             private EventHandler<DialogClickEventArgs> positive;
             private EventHandler<DialogClickEventArgs> negative;
-            private bool cancelable = true;
-            private IDialogInterfaceOnCancelListener cancelListener;
 
             public Builder(Context context)
             {
@@ -133,23 +132,21 @@ namespace Android.App
                 negative = handler;
             }
 
+            // The game's dialogs are all not cancelable; one closed with no choice does nothing.
             public void SetCancelable(bool cancelable)
             {
-                this.cancelable = cancelable;
             }
 
             public void SetOnCancelListener(IDialogInterfaceOnCancelListener listener)
             {
-                cancelListener = listener;
             }
 
             /// <summary>
             /// Prints the dialog and reads one line: "1" presses the positive button, "2" the
             /// negative one; anything else (empty line, end of input) closes it with no choice.
             /// </summary>
-            public AlertDialog Show()
+            public void Show()
             {
-                AlertDialog dialog = new AlertDialog();
                 Console.WriteLine("Dialog: " + title);
                 if (message != null)
                 {
@@ -168,17 +165,12 @@ namespace Android.App
                 answer = answer == null ? "" : answer.Trim();
                 if (answer == "1" && positive != null)
                 {
-                    positive(dialog, new DialogClickEventArgs());
+                    positive(this, new DialogClickEventArgs());
                 }
                 else if (answer == "2" && negative != null)
                 {
-                    negative(dialog, new DialogClickEventArgs());
+                    negative(this, new DialogClickEventArgs());
                 }
-                else if (cancelable && cancelListener != null)
-                {
-                    cancelListener.OnCancel(dialog);
-                }
-                return dialog;
             }
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for Android on the desktop: Android.Views and Android.Widget. Views keep their state
-// (visibility, system UI flags, children); the desktop window draws only the game.
+// (visibility, system UI flags, parent and children); the desktop window draws only the game.
 using System.Collections.Generic;
 using Android.Content;
 
@@ -7,8 +7,36 @@ namespace Android.Views
 {
     public class View
     {
-        public ViewStates Visibility { get; set; }
+        private ViewStates visibility;
+
+        public ViewStates Visibility
+        {
+            get { return visibility; }
+            set
+            {
+                visibility = value;
+                ShownMayHaveChanged();
+            }
+        }
+
         public StatusBarVisibility SystemUiVisibility { get; set; }
+
+        public ViewGroup Parent { get; internal set; }
+
+        internal bool isWindowRoot;
+
+        /// <summary>
+        /// As Android's isShown: visible, and so is each group up to the window it is attached to.
+        /// </summary>
+        public bool IsShown
+        {
+            get { return Visibility == ViewStates.Visible && (isWindowRoot || (Parent != null && Parent.IsShown)); }
+        }
+
+        // Called when the view's visibility, or its parent's, or its parent itself changes.
+        internal virtual void ShownMayHaveChanged()
+        {
+        }
     }
 
     public class ViewGroup : View
@@ -18,11 +46,26 @@ namespace Android.Views
         public void AddView(View child)
         {
             children.Add(child);
+            child.Parent = this;
+            child.ShownMayHaveChanged();
         }
 
         public void RemoveAllViews()
         {
+            foreach (View child in children)
+            {
+                child.Parent = null;
+                child.ShownMayHaveChanged();
+            }
             children.Clear();
+        }
+
+        internal override void ShownMayHaveChanged()
+        {
+            foreach (View child in children)
+            {
+                child.ShownMayHaveChanged();
+            }
         }
 
         public class LayoutParams
@@ -31,25 +74,20 @@ namespace Android.Views
 
             public LayoutParams(int width, int height)
             {
-                Width = width;
-                Height = height;
             }
-
-            public int Width { get; set; }
-            public int Height { get; set; }
         }
     }
 
     public class Window
     {
-        public View DecorView { get; } = new View();
+        // The window's root; content views are added to it.
+        public ViewGroup DecorView { get; } = new ViewGroup { isWindowRoot = true };
     }
 
     public enum ViewStates
     {
         Visible = 0,
-        Invisible = 4,
-        Gone = 8
+        Invisible = 4
     }
 
     [System.Flags]
@@ -84,17 +122,13 @@ namespace Android.Widget
         {
         }
 
-        public GravityFlags HorizontalGravity { get; private set; }
-        public GravityFlags VerticalGravity { get; private set; }
-
+        // The banner's place on the phone's screen; the desktop window draws only the game.
         public void SetHorizontalGravity(GravityFlags gravity)
         {
-            HorizontalGravity = gravity;
         }
 
         public void SetVerticalGravity(GravityFlags gravity)
         {
-            VerticalGravity = gravity;
         }
 
         public new class LayoutParams : ViewGroup.LayoutParams

@@ -6,21 +6,15 @@ namespace Android.Gms.Ads
 {
     public static class MobileAds
     {
-        static Reward.IRewardedVideoAd rewardedVideoAd;
-
         public static void Initialize(Android.App.Activity context)
         {
             // Nothing to set up on the desktop.
         }
 
-        // One rewarded video ad per program, as on the device.
+        // The game asks for it once, when it sets up its ads.
         public static Reward.IRewardedVideoAd GetRewardedVideoAdInstance(Android.App.Activity context)
         {
-            if (rewardedVideoAd == null)
-            {
-                rewardedVideoAd = new Reward.RewardedVideoAd();
-            }
-            return rewardedVideoAd;
+            return new Reward.RewardedVideoAd();
         }
     }
 
@@ -72,7 +66,7 @@ namespace Android.Gms.Ads
         }
     }
 
-    // A banner: shown once it is loaded and visible.
+    // A banner: shown while it is loaded and shown on the window; each change prints one line.
     public class AdView : Android.Views.View
     {
         bool loaded;
@@ -86,32 +80,18 @@ namespace Android.Gms.Ads
         public string AdUnitId { get; set; }
         public AdListener AdListener { get; set; }
 
-        public new Android.Views.ViewStates Visibility
-        {
-            get { return base.Visibility; }
-            set
-            {
-                base.Visibility = value;
-                PrintIfShown();
-            }
-        }
-
         public void LoadAd(AdRequest request)
         {
             loaded = true;
-            if (AdListener != null)
-            {
-                AdListener.OnAdLoaded();
-            }
-            PrintIfShown();
+            ShownMayHaveChanged();
         }
 
-        void PrintIfShown()
+        internal override void ShownMayHaveChanged()
         {
-            bool nowShown = loaded && Visibility == Android.Views.ViewStates.Visible;
-            if (nowShown && !shown)
+            bool nowShown = loaded && IsShown;
+            if (nowShown != shown)
             {
-                Console.WriteLine("Google ads: " + AdSize + " ad shown (" + AdUnitId + ")");
+                Console.WriteLine("Google ads: " + AdSize + (nowShown ? " shown (" : " hidden (") + AdUnitId + ")");
             }
             shown = nowShown;
         }
@@ -133,11 +113,8 @@ namespace Android.Gms.Ads
 
         public void Show()
         {
-            if (IsLoaded)
-            {
-                IsLoaded = false;
-                Console.WriteLine("Google ads: interstitial ad shown (" + AdUnitId + ")");
-            }
+            IsLoaded = false;
+            Console.WriteLine("Google ads: interstitial ad shown (" + AdUnitId + ")");
         }
     }
 }
