@@ -45,8 +45,6 @@ namespace Flow
         private GameSummary()
         {
             isBottomAddAvailable = true;
-            isTopAddAvailable = false;
-            isServerAddAvailable = false;
             myGestureType = GestureType.Tap;
         }
 

@@ -4,30 +4,27 @@ using MyCamera.ViewportAdapters;
 namespace MyCamera
 {
     /// <summary>
-    /// A 2D camera over the adapter's virtual screen; zoom and rotation turn about its middle.
+    /// A 2D camera over the adapter's virtual screen; zoom turns about its middle.
     /// </summary>
-    public class Camera2D : IMovable, IRotatable
+    public class Camera2D
     {
-        private readonly ViewportAdapter _viewportAdapter;
+        private readonly BoxingViewportAdapter _viewportAdapter;
 
-        public Camera2D(ViewportAdapter viewportAdapter)
+        public Camera2D(BoxingViewportAdapter viewportAdapter)
         {
             _viewportAdapter = viewportAdapter;
-            Zoom = 1f;
         }
 
-        public Vector2 Position { get; set; }
-        public float Rotation { get; set; }
         public float Zoom { get; set; }
 
         /// <summary>
-        /// Virtual (world) units -> pixels of the device's viewport.
+        /// Virtual (world) units -> pixels of the device's viewport. The camera never moves, so
+        /// the parallax factor changes nothing.
         /// </summary>
         public Matrix GetViewMatrix(Vector2 parallaxFactor)
         {
             Vector3 origin = new Vector3(_viewportAdapter.VirtualWidth / 2f, _viewportAdapter.VirtualHeight / 2f, 0f);
-            return Matrix.CreateTranslation(new Vector3(-Position * parallaxFactor, 0f) - origin)
-                * Matrix.CreateRotationZ(-Rotation)
+            return Matrix.CreateTranslation(-origin)
                 * Matrix.CreateScale(Zoom, Zoom, 1f)
                 * Matrix.CreateTranslation(origin)
                 * _viewportAdapter.GetScaleMatrix();

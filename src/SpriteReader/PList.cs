@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Xml.Linq;
 using Microsoft.Xna.Framework;
@@ -9,7 +8,7 @@ namespace SpriteReader
 {
     /// <summary>
     /// An XML property list (as written by sprite-sheet packers) read into nested dictionaries:
-    /// dict -> PList, string, integer -> int, real -> float, true/false -> bool, array -> List&lt;object&gt;.
+    /// dict -> PList, true/false -> bool, anything else (string) -> its text.
     /// </summary>
     public class PList : Dictionary<string, object>
     {
@@ -48,21 +47,10 @@ namespace SpriteReader
                     PList dict = new PList();
                     Fill(dict, element);
                     return dict;
-                case "integer":
-                    return int.Parse(element.Value, CultureInfo.InvariantCulture);
-                case "real":
-                    return float.Parse(element.Value, CultureInfo.InvariantCulture);
                 case "true":
                     return true;
                 case "false":
                     return false;
-                case "array":
-                    List<object> list = new List<object>();
-                    foreach (XElement child in element.Elements())
-                    {
-                        list.Add(ReadValue(child));
-                    }
-                    return list;
                 default:
                     return element.Value;
             }

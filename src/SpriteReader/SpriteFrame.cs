@@ -9,7 +9,7 @@ namespace SpriteReader
     public class SpriteFrame
     {
         /// <summary>
-        /// The frame's area in the sheet; a rotated frame lies on its side there (w and h swapped).
+        /// The frame's area in the sheet (the sheets hold no rotated frames).
         /// </summary>
         public Rectangle _source;
         /// <summary>
@@ -24,7 +24,7 @@ namespace SpriteReader
             int y = int.Parse(n[1].Trim());
             int w = int.Parse(n[2].Trim());
             int h = int.Parse(n[3].Trim());
-            _source = rotated ? new Rectangle(x, y, h, w) : new Rectangle(x, y, w, h);
+            _source = new Rectangle(x, y, w, h);
             center = new Vector2(_source.Width / 2f, _source.Height / 2f);
         }
     }

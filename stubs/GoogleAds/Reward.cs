@@ -1,5 +1,5 @@
 // Stand-in for Google's rewarded video ads (Android.Gms.Ads.Reward) on the desktop: a loaded
-// video, when shown, plays to its end at once and its listener hears each step.
+// video, when shown, plays to its end at once; its listener hears the reward and the close.
 using System;
 
 namespace Android.Gms.Ads.Reward
@@ -27,10 +27,6 @@ namespace Android.Gms.Ads.Reward
         void Show();
     }
 
-    class RewardItem : IRewardItem
-    {
-    }
-
     class RewardedVideoAd : IRewardedVideoAd
     {
         string unitId;
@@ -42,28 +38,14 @@ namespace Android.Gms.Ads.Reward
         {
             unitId = adUnitId;
             IsLoaded = true;
-            if (RewardedVideoAdListener != null)
-            {
-                RewardedVideoAdListener.OnRewardedVideoAdLoaded();
-            }
         }
 
         public void Show()
         {
-            if (!IsLoaded)
-            {
-                return;
-            }
             IsLoaded = false;
             Console.WriteLine("Google ads: rewarded video shown (" + unitId + ")");
-            IRewardedVideoAdListener listener = RewardedVideoAdListener;
-            if (listener != null)
-            {
-                listener.OnRewardedVideoAdOpened();
-                listener.OnRewardedVideoStarted();
-                listener.OnRewarded(new RewardItem());
-                listener.OnRewardedVideoAdClosed();
-            }
+            RewardedVideoAdListener.OnRewarded(null);
+            RewardedVideoAdListener.OnRewardedVideoAdClosed();
         }
     }
 }

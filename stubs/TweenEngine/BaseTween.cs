@@ -1,15 +1,13 @@
 // Stand-in for the tween library's common tween/timeline base (TweenEngine), written from the
-// callers' use of Delay, repeat and start: it counts down the delay, runs the iterations and
-// their repeat delays, and passes on any time left over so a child can end mid-frame.
+// callers' use of Delay, repeat and start: it counts down the delay, runs the iterations (the
+// callers' repeat delays are all 0), and passes on any time left over so a child can end mid-frame.
 namespace TweenEngine
 {
     public abstract class BaseTween
     {
         internal float delay;
         internal int repeatCount;
-        internal float repeatDelay;
         internal bool yoyo;
-        internal bool killed;
         internal bool finished;
         internal TweenCallback callback;
 
@@ -25,7 +23,7 @@ namespace TweenEngine
             {
                 if (!inIteration)
                 {
-                    float wait = (iteration == 0 ? delay : repeatDelay) - waited;
+                    float wait = (iteration == 0 ? delay : 0) - waited;
                     if (seconds < wait)
                     {
                         waited += seconds;

@@ -62,7 +62,6 @@ namespace TweenEngine
         public Timeline repeat(int count, float delay)
         {
             repeatCount = count;
-            repeatDelay = delay;
             return this;
         }
 

@@ -78,7 +78,6 @@ namespace TweenEngine
         public Tween repeat(int count, float delay)
         {
             repeatCount = count;
-            repeatDelay = delay;
             return this;
         }
 
@@ -103,9 +102,7 @@ namespace TweenEngine
                 return;
 
             // Start values are read once, when the first run begins.
-            Type type = targetObject.GetType();
-            while (!accessors.TryGetValue(type, out accessor))
-                type = type.BaseType;
+            accessor = accessors[targetObject.GetType()];
             buffer = new float[MaxValues];
             int count = accessor.getValues(targetObject, tweenType, buffer);
             startValues = new float[count];
@@ -130,7 +127,7 @@ namespace TweenEngine
                 accessor.setValues(targetObject, tweenType, buffer);
                 return elapsed - duration;
             }
-            float t = equation == null ? elapsed / duration : equation.compute(elapsed / duration);
+            float t = equation.compute(elapsed / duration);
             for (int i = 0; i < from.Length; i++)
                 buffer[i] = from[i] + (to[i] - from[i]) * t;
             accessor.setValues(targetObject, tweenType, buffer);

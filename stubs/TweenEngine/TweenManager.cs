@@ -16,11 +16,9 @@ namespace TweenEngine
         /// <summary>Advances every running tween by seconds (called once per frame).</summary>
         public void update(float seconds)
         {
-            // A copy, so callbacks may start or kill tweens meanwhile.
+            // A copy, since finished tweens are removed meanwhile.
             foreach (BaseTween tween in running.ToArray())
             {
-                if (tween.killed)
-                    continue;
                 if (tween.step(seconds) >= 0)
                 {
                     running.Remove(tween);
@@ -36,7 +34,6 @@ namespace TweenEngine
             {
                 if (running[i].containsTarget(target))
                 {
-                    running[i].killed = true;
                     running.RemoveAt(i);
                 }
             }

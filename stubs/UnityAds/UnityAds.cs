@@ -1,5 +1,5 @@
-// Stand-in for Unity Ads (Com.Unity3d.Ads) on the desktop: every placement is ready once the
-// service is initialized, and a shown video plays to its end at once.
+// Stand-in for Unity Ads (Com.Unity3d.Ads) on the desktop: every placement is ready (the game
+// initializes the service when it starts), and a shown video plays to its end at once.
 using System;
 
 namespace Com.Unity3d.Ads
@@ -16,24 +16,18 @@ namespace Com.Unity3d.Ads
     {
         public enum UnityAdsError
         {
-            NotInitialized,
-            ShowError
         }
 
         public enum FinishState
         {
-            Error,
-            Skipped,
             Completed
         }
 
         public enum PlacementState
         {
-            Ready,
-            NotAvailable
+            Ready
         }
 
-        // Set by Initialize; null until then.
         static IUnityAdsListener listener;
 
         public static void Initialize(Android.App.Activity activity, string gameId, IUnityAdsListener adsListener)
@@ -43,17 +37,12 @@ namespace Com.Unity3d.Ads
 
         public static PlacementState GetPlacementState(string placementId)
         {
-            return listener != null ? PlacementState.Ready : PlacementState.NotAvailable;
+            return PlacementState.Ready;
         }
 
         public static void Show(Android.App.Activity activity, string placementId)
         {
-            if (GetPlacementState(placementId) != PlacementState.Ready)
-            {
-                return;
-            }
             Console.WriteLine("Unity Ads: video shown (" + placementId + ")");
-            listener.OnUnityAdsStart(placementId);
             listener.OnUnityAdsFinish(placementId, FinishState.Completed);
         }
     }
