@@ -1,8 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
-using Android.Views;
-using Android.Widget;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using Flow;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -33,15 +37,51 @@ namespace PipePuzzle.Tests
         }
 
         [Fact]
-        public void Start_ShowsTheMainMenuAfterTheSplashAndCountsTheLaunch()
+        public void Start_CreatesTheDatabaseCountsTheLaunchAndTheMenuOffersTheServersNewerVersion()
         {
-            // The fixture started the game as the start does; on a fresh database the start's
-            // splash (Start.LoadContent) counts the launch and hands over to the main menu.
-            game.Reset();
-            game.Screens.setCurrentScreen(SplashScreen.Instance, false, false);
-            Assert.True(game.StepUntil(() => game.Current == GamesSelectScreen.Instance, 5));
-            Assert.NotNull(GamesSelectScreen.Instance.sprite_sheet);
-            Assert.Equal("1", Info().Launch);
+            // The built program, started as the README starts it, with its own home folder and
+            // the version-server stand-in as its proxy.
+            string home = Path.Combine(Path.GetTempPath(), "pipepuzzle-start-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(home, "Documents"));
+            string said = "";
+            using (VersionServer server = new VersionServer("Pipe Puzzle#4#1#600"))
+            {
+                ProcessStartInfo start = new ProcessStartInfo("dotnet", "PipePuzzle.dll")
+                {
+                    WorkingDirectory = AppContext.BaseDirectory,
+                    RedirectStandardInput = true,
+                    RedirectStandardOutput = true,
+                    UseShellExecute = false,
+                };
+                start.Environment["HOME"] = home;
+                start.Environment["http_proxy"] = server.Address;
+                using (Process program = Process.Start(start))
+                {
+                    try
+                    {
+                        DateTime until = DateTime.Now.AddSeconds(60);
+                        Task<string> line;
+                        while (!said.Contains("Update Available") && (line = program.StandardOutput.ReadLineAsync()).Wait(until > DateTime.Now ? until - DateTime.Now : TimeSpan.Zero) && line.Result != null)
+                        {
+                            said += line.Result + "\n";
+                        }
+                    }
+                    finally
+                    {
+                        program.Kill();
+                        program.WaitForExit();
+                    }
+                }
+            }
+
+            Assert.Contains("Dialog: Update Available", said);
+            using (SQLite.SQLiteConnection stored = new SQLite.SQLiteConnection(Path.Combine(home, "Documents", "shared.sqlite")))
+            {
+                Assert.Equal(7, stored.Table<tblPackageInfo>().Count());
+                Assert.Equal(3, stored.Table<tblNewInfo>().Count());
+                Assert.Equal(0, stored.Table<tblLevelInfo>().Count());
+                Assert.Equal("1", stored.Table<tblInfo>().Single().Launch);
+            }
         }
 
         [Fact]
@@ -75,11 +115,14 @@ namespace PipePuzzle.Tests
         public void OpenPack_ShowsTheLevelGridWithLocksAndTurnsPages()
         {
             game.Reset();
+            // Level 1 was cleared before, with two stars in 7 moves: the page shows the stored result.
+            new DatabaseHelperClass().Insert(new tblLevelInfo("Regular", 1, 7, 2));
             game.Tap(240, 500, 8);
             game.StepUntil(() => game.Current == CastlePage.Instance);
             game.Tap(240, 216);
             Assert.Same(LevelPage.Instance, game.Current);
             Assert.Equal(1, LevelPage.actualLevel);
+            Assert.Equal(new[] { 2, 7 }, new[] { LevelPage.Instance.stars[0], LevelPage.Instance.best_moves[0] });
 
             // Level 2 is locked: a tap on it opens nothing.
             game.Tap(167, 210);
@@ -126,6 +169,8 @@ namespace PipePuzzle.Tests
                 Assert.Equal(pair.flow_index.ToString(), board.game_matrix[cell.X, cell.Y]);
             }
             Assert.Equal(1, board.moves);
+            float pipe = (float)typeof(GamePlay).GetField("pipe_percent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(board);
+            Assert.Equal(path.Count * 100f / (board.rows * board.cols), pipe, 3);
         }
 
         [Fact]
@@ -227,25 +272,33 @@ namespace PipePuzzle.Tests
         }
 
         [Fact]
-        public void LockedPack_UnlocksForItsPriceOrSaysNotEnoughCoins()
+        public void LockedPack_OpensAfterTheHundredthLevelOrForItsPriceOrSaysNotEnoughCoins()
         {
-            game.Reset();
-            // Exactly the first locked pack's price, so the purchase lands on the price boundary.
-            game.Screens.UpdateCoins(100);
-            game.Tap(240, 500, 8);
-            game.StepUntil(() => game.Current == CastlePage.Instance);
-
-            game.Answer("1\n1\n");
-            game.Tap(240, 341, 2);
-            Assert.Contains("Package Unlocked", game.Said());
+            // Clearing level 100 of Regular opens the next pack.
+            game.OpenLevel(100);
+            game.Answer("1\n");
+            game.SolveBoard();
+            Assert.True(game.StepUntil(() => game.Current == GameSummary.Instance));
+            Assert.Contains("Dialog: Congratulation", game.Said());
             Assert.True(Package("Size 5 Mania").IsOpen);
             Assert.True(CastlePage.Instance.packages[1].is_open);
+
+            game.Screens.onBackKey();
+            game.Screens.onBackKey();
+            Assert.Same(CastlePage.Instance, game.Current);
+            // Exactly the next locked pack's price, so the purchase lands on the price boundary.
+            game.Screens.UpdateCoins(200);
+            game.Answer("1\n1\n");
+            game.Tap(240, 466, 2);
+            Assert.Contains("Package Unlocked", game.Said());
+            Assert.True(Package("Size 6 Mania").IsOpen);
+            Assert.True(CastlePage.Instance.packages[2].is_open);
             Assert.Equal("0", Info().TotalCoin);
 
             game.Answer("1\n1\n");
-            game.Tap(240, 466, 2);
+            game.Tap(240, 591, 2);
             Assert.Contains("Not Enough Coins", game.Said());
-            Assert.False(Package("Size 6 Mania").IsOpen);
+            Assert.False(Package("Size 7 Mania").IsOpen);
             Assert.Equal(0, game.Screens.TotalCoins);
         }
 
@@ -320,6 +373,8 @@ namespace PipePuzzle.Tests
                     Assert.Equal(ScreenManager.AdPriority.Unity, game.Screens.adPriority);
 
                     game.OpenLevel(1);
+                    // Google's video is ready too, so only the server's choice sends it to Unity.
+                    Assert.True(SpinWait.SpinUntil(() => game.Screens.IsRewardLoaded(), 5000));
                     game.Tap(370, 40);
                     Assert.Contains("Unity Ads: video shown (rewardedVideo)", game.Said());
                 }
@@ -335,14 +390,23 @@ namespace PipePuzzle.Tests
         public void Ads_BannerFollowsTheScreenInterstitialOnTheThirdLevelUnityOnTheNinth()
         {
             game.Reset();
-            LinearLayout banner = game.Screens._ads.layoutBanner;
-            Assert.Equal(ViewStates.Visible, banner.Visibility);
             game.Tap(403, 705);
-            Assert.Equal(ViewStates.Invisible, banner.Visibility);
+            Assert.Equal("Google ads: banner hidden (YOUR_ADMOB_BANNER_UNIT_ID)\n", game.Said());
             game.Tap(425, 48);
-            Assert.Equal(ViewStates.Visible, banner.Visibility);
+            Assert.Equal("Google ads: banner shown (YOUR_ADMOB_BANNER_UNIT_ID)\n", game.Said());
 
+            // Level 3 asks for an interstitial; loaded, it still waits out level 2 for level 3.
             game.OpenLevel(3);
+            Assert.True(SpinWait.SpinUntil(() => game.Screens.Is_Interstitial_Loaded(), 5000));
+            game.Tap(170, 690);
+            game.SolveBoard();
+            Assert.True(game.StepUntil(() => game.Current == GameSummary.Instance));
+            string said = game.Said();
+            Assert.DoesNotContain("interstitial", said);
+            Assert.DoesNotContain("video shown", said);
+
+            game.Tap(120, 540);
+            Assert.Equal(3, CastlePage.GamePlayLevel);
             game.SolveBoard();
             Assert.True(game.StepUntil(() => game.Current == GameSummary.Instance));
             Assert.Contains("interstitial ad shown", game.Said());
@@ -362,6 +426,16 @@ namespace PipePuzzle.Tests
             game.Screens.onBackKey();
             Assert.Contains("Do you want to exit ?", game.Said());
             Assert.Same(GamesSelectScreen.Instance, game.Current);
+
+            // Yes ends the game; the fixture's game cancels that at its next frame and goes on.
+            bool exiting = false;
+            EventHandler<ExitingEventArgs> leave = (sender, args) => { exiting = true; args.Cancel = true; };
+            game.Game.Exiting += leave;
+            game.Answer("1\n");
+            game.Screens.onBackKey();
+            game.Step();
+            game.Game.Exiting -= leave;
+            Assert.True(exiting);
 
             game.OpenLevel(1);
             game.Screens.onBackKey();

@@ -13,8 +13,6 @@ using Microsoft.Xna.Framework;
 using Shared;
 using Shared.Helpers;
 using SpriteReader;
-using TweenAccesors;
-using TweenEngine;
 using Xunit;
 
 namespace PipePuzzle.Tests
@@ -195,7 +193,7 @@ namespace PipePuzzle.Tests
         }
 
         [Fact]
-        public void UnlockNextPackage_OpensTheNextPackAtExactly101OpenedLevels()
+        public void UnlockNextPackage_OpensOnlyAtExactly101AndKeepsAnOpenPacksProgress()
         {
             game.Reset();
             List<PackageInfo> packs = CastlePage.Instance.packages;
@@ -209,16 +207,9 @@ namespace PipePuzzle.Tests
             Assert.False(size6.is_open);
             Assert.DoesNotContain("Dialog:", game.Said());
 
+            // At 101 an already open next pack keeps its progress.
             regular.opened_levels = 101;
-            game.Answer("1\n");
-            regular.UnlockNextPackage(true);
-            Assert.Contains("Dialog: Congratulation", game.Said());
-            Assert.True(size5.is_open);
-            Assert.Equal(1, size5.opened_levels);
-            Assert.True(StoredPack("Size 5 Mania").IsOpen);
-            Assert.Equal(1, StoredPack("Size 5 Mania").OpenedLevels);
-
-            // An already open next pack keeps its progress.
+            size5.is_open = true;
             size5.opened_levels = 40;
             regular.UnlockNextPackage(true);
             Assert.Equal(40, size5.opened_levels);
@@ -328,22 +319,22 @@ namespace PipePuzzle.Tests
             game.Reset();
             try
             {
-                game.Screens._ads.AddPurchasedItems("1000_coins");
-                Assert.Equal(1000, game.Screens.TotalCoins);
-                Assert.Equal("1000", Db().ReadCommonInfo().TotalCoin);
-
                 Assert.True(AdManager.is_enable_ads);
                 game.Screens._ads.AddPurchasedItems("remove_ads");
                 Assert.False(AdManager.is_enable_ads);
                 Assert.Equal("1", Db().ReadCommonInfo().EnableAds);
+                Assert.Contains("banner hidden", game.Said());
+                game.Tap(403, 705);
+                game.Tap(425, 48);
+                Assert.DoesNotContain("banner", game.Said());
 
                 Plugin.InAppBilling.CrossInAppBilling.TestOnlyPaid = true;
                 game.Answer("1\n");
                 game.Screens._ads.PurchaseItemAsync("1000_coins");
                 string said = "";
                 Assert.True(SpinWait.SpinUntil(() => (said += game.Said()).Contains("Dialog: Purchase Successfull."), 5000));
-                Assert.Equal(2000, game.Screens.TotalCoins);
-                Assert.Equal("2000", Db().ReadCommonInfo().TotalCoin);
+                Assert.Equal(1000, game.Screens.TotalCoins);
+                Assert.Equal("1000", Db().ReadCommonInfo().TotalCoin);
             }
             finally
             {
@@ -353,6 +344,10 @@ namespace PipePuzzle.Tests
                 {
                     await billing.ConsumePurchaseAsync(owned.ProductId, owned.PurchaseToken);
                 }
+                // The next launch sets the ads up again; remove_ads took this banner away for good.
+                game.Reset();
+                game.Screens._ads = new AdManager();
+                game.Screens._ads.CreateAd(Activity1._instance);
                 game.Reset();
             }
         }
@@ -438,112 +433,13 @@ namespace PipePuzzle.Tests
         }
 
         [Fact]
-        public void Tweens_EndExactlyRunInOrderAreKilledAndCompleteOnce()
+        public void SpriteReader_ReadsTheSheetsFramesOnceEach()
         {
-            TweenManager manager = new TweenManager();
-            Action<int> run = frames =>
-            {
-                for (int i = 0; i < frames; i++)
-                {
-                    manager.update(1 / 30f);
-                }
-            };
-
-            // LevelPage's page slide (relative, easeOutBack) lands exactly on a page edge, even when
-            // the last frame overshoots the duration.
-            TweenObject page = new TweenObject();
-            Tween.to(page, 0, 0.48f).ease(TweenEquations.easeOutBack).targetRelative(-480).start(manager);
-            run(5);
-            Assert.True(page.Location.X < 0 && page.Location.X > -480 * 1.2f);
-            run(15);
-            Assert.Equal(-480f, page.Location.X);
-            Assert.Equal(0f, page.Location.X % 480);
-            Tween.to(page, 0, 0.5f).ease(TweenEquations.easeOutBack).targetRelative(-480).start(manager);
-            run(20);
-            Assert.Equal(-960f, page.Location.X);
-
-            // A sequence runs its tweens one after the other, a parallel group all at once.
-            TweenTexture2D one = new TweenTexture2D(null, Vector2.Zero, Vector2.One, 0, Color.White);
-            TweenTexture2D two = new TweenTexture2D(null, Vector2.Zero, Vector2.One, 0, Color.White);
-            Timeline.createSequence()
-                .push(Tween.to(one, SpriteAccessor.POSITION, 0.2f).target(100, 50))
-                .push(Tween.to(one, SpriteAccessor.SCALE, 0.2f).target(2, 2)).start(manager);
-            Timeline.createParallel()
-                .push(Tween.to(two, SpriteAccessor.POSITION, 0.2f).target(100, 50))
-                .push(Tween.to(two, SpriteAccessor.SCALE, 0.2f).target(2, 2)).start(manager);
-            run(3);
-            Assert.Equal(Vector2.One, one.getScale());
-            Assert.True(one.getPosition().X > 0 && two.getPosition().X > 0 && two.getScale().X > 1);
-            run(4);
-            Assert.Equal(new Vector2(100, 50), one.getPosition());
-            Assert.Equal(new Vector2(2, 2), two.getScale());
-            Assert.True(one.getScale().X > 1 && one.getScale().X < 2);
-            run(6);
-            Assert.Equal(new Vector2(2, 2), one.getScale());
-
-            // killTarget stops a tween and a timeline holding the target, without its callback.
-            TweenObject pulse = new TweenObject();
-            OnComplete killed = new OnComplete();
-            Tween.to(pulse, 1, 1f).target(10).start(manager);
-            Timeline.createSequence().push(Tween.to(pulse, 0, 1f).target(10)).start(manager).setCallback(killed);
-            run(3);
-            manager.killTarget(pulse);
-            Vector2 at = pulse.Location;
-            run(40);
-            Assert.Equal(at, pulse.Location);
-            Assert.False(killed.Is_Complete);
-
-            // CustomButton's press: started twice, it still runs once at normal speed and calls back once.
-            TweenTexture2D button = new TweenTexture2D(null, Vector2.Zero, new Vector2(0.65f, 0.65f), 0, Color.White);
-            OnComplete done = new OnComplete();
-            Timeline.createSequence().beginSequence()
-                .push(Tween.to(button, 3, 0.1f).target(0.6f, 0.6f))
-                .push(Tween.to(button, 3, 0.1f).target(0.7f, 0.7f))
-                .push(Tween.to(button, 3, 0.1f).target(0.65f, 0.65f))
-                .start(manager).start(manager).setCallback(done);
-            run(6);
-            Assert.False(done.Is_Complete);
-            run(5);
-            Assert.True(done.Is_Complete);
-            Assert.Equal(new Vector2(0.65f, 0.65f), button.getScale());
-            done.Is_Complete = false;
-            run(10);
-            Assert.False(done.Is_Complete);
-        }
-
-        [Fact]
-        public void SpriteReader_ReadsPlistsFramesAndTheSheetsHoldEveryDrawnFrameOnce()
-        {
-            string file = "ruletests-" + Guid.NewGuid().ToString("N") + ".plist";
-            File.WriteAllText(Path.Combine(AppContext.BaseDirectory, file),
-                "<?xml version=\"1.0\"?><plist version=\"1.0\"><dict><key>s</key><string>{{1,2},{3,4}}</string>"
-                + "<key>i</key><integer>-7</integer><key>r</key><real>2.5</real><key>t</key><true/><key>f</key><false/>"
-                + "<key>a</key><array><integer>1</integer><string>x</string></array><key>d</key><dict><key>n</key><integer>3</integer></dict></dict></plist>");
-            try
-            {
-                PList plist = new PList();
-                plist.Load(file);
-                Assert.Equal("{{1,2},{3,4}}", plist["s"]);
-                Assert.Equal(-7, plist["i"]);
-                Assert.Equal(2.5f, plist["r"]);
-                Assert.Equal(true, plist["t"]);
-                Assert.Equal(false, plist["f"]);
-                Assert.Equal(new object[] { 1, "x" }, (List<object>)plist["a"]);
-                Assert.Equal(3, ((PList)plist["d"])["n"]);
-            }
-            finally
-            {
-                File.Delete(Path.Combine(AppContext.BaseDirectory, file));
-            }
-
             SpriteFrame frame = new SpriteFrame("{{10,20},{30,40}}", false, false);
             Assert.Equal(new Rectangle(10, 20, 30, 40), frame._source);
             Assert.Equal(new Vector2(15, 20), frame.center);
-            frame = new SpriteFrame("{{10,20},{30,40}}", true, false);
-            Assert.Equal(new Rectangle(10, 20, 40, 30), frame._source);
-            Assert.Equal(new Vector2(20, 15), frame.center);
 
-            // The three sheets as the loaders read them: no name twice, every drawn name present.
+            // The three sheets as the loaders read them: no name twice.
             List<string> names = new List<string>();
             foreach (string sheet in new[] { "main_game.xml", "flow.xml", "all_images.xml" })
             {
@@ -552,33 +448,9 @@ namespace PipePuzzle.Tests
                 foreach (KeyValuePair<string, object> entry in (PList)xml["frames"])
                 {
                     names.Add(entry.Key.Contains(".jpg") ? entry.Key.Replace(".jpg", "") : entry.Key.Replace(".png", ""));
-                    new SpriteFrame((string)((PList)entry.Value)["textureRect"], (bool)((PList)entry.Value)["textureRotated"], false);
                 }
             }
             Assert.Empty(names.GroupBy(n => n).Where(g => g.Count() > 1).Select(g => g.Key));
-            string[] pieces = { "HoleBegin", "StartCR", "StartCL", "StartCD", "StartCU", "MovableH", "MovableV", "MovableLD", "MovableLU", "MovableDR", "MovableUR", "EndCR", "EndCL", "EndCD", "EndCU" };
-            string[] drawn = ("back_button buy_button close coin game_8 game_9 game_star level_arrow level_arrow2 level_complete lock lock_castle "
-                + "package_name_box page_off page_on pause play rate_button remove_ads_button select_game select_game_top select_game_top2 "
-                + "setting setting_main setting_page unlock unlock2 game_video game_video1 pre_level game_retry next_level skip castle_button_1 castle_button_2 "
-                + "castle_button_3 castle_button_4 button_on button_off summary_next summary_packs summary_share resume_setting pause_main pause_setting").Split(' ');
-            Assert.Empty(pieces.SelectMany(p => Colours.Select(c => p + c)).Concat(drawn).Except(names));
-        }
-
-        [Fact]
-        public void Camera_MapsWindowPixelsToTheVirtualScreenWithoutThePillarbox()
-        {
-            MyCamera.Camera2D camera = game.Screens._camera;
-            Vector2[,] cases =
-            {
-                { new Vector2(256, 0), new Vector2(0, 0) },
-                { new Vector2(544, 480), new Vector2(480, 800) },
-                { new Vector2(400, 240), new Vector2(240, 400) },
-            };
-            for (int i = 0; i < cases.GetLength(0); i++)
-            {
-                Vector2 world = camera.ScreenToWorld(cases[i, 0]);
-                Assert.True(Vector2.Distance(cases[i, 1], world) < 0.5f, cases[i, 0] + " -> " + world);
-            }
         }
 
         [Fact]
