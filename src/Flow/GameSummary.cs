@@ -52,8 +52,8 @@ namespace Flow
         {
             for (int i = 0; i < 3; i++)
             {
-                // The middle star sits higher, and each star starts 10 frames after the previous.
-                _stars[i] = new Star(Vector2(150 + i * 90, i == 1 ? 290 : 310), 0, 10 + i * 10, new Vector2(0.6f, 0.6f), i + 1);
+                // Each star starts 10 frames after the previous.
+                _stars[i] = new Star(StarSlot(i), 0, 10 + i * 10, new Vector2(0.6f, 0.6f), i + 1);
                 _buttons[i] = new CustomButton(_names[i], 1f, new Vector2(120 + i * 120, 540));
             }
             base.Initialize();
@@ -127,7 +127,7 @@ namespace Flow
             for (int i = 0; i < 3; i++)
             {
                 // Dim slots for all three stars; the earned ones animate over them.
-                spriteBatch.Draw(star, Vector2(150 + i * 90, i == 1 ? 290 : 310), null, Color.Gray * 0.4f, 0, Vector2(star.Width / 2, star.Height / 2), 0.6f, SpriteEffects.None, 0);
+                spriteBatch.Draw(star, StarSlot(i), null, Color.Gray * 0.4f, 0, Vector2(star.Width / 2, star.Height / 2), 0.6f, SpriteEffects.None, 0);
                 if (i < earned_stars)
                 {
                     _stars[i].Draw(spriteBatch, Vector2(0, 0));
@@ -148,6 +148,12 @@ namespace Flow
                 DrawCentered(_captions[i], (int)position.Y + 55, 0.35f, Color.White, position.X);
             }
             base.Draw(gameTime);
+        }
+
+        // The middle star sits higher.
+        private Vector2 StarSlot(int i)
+        {
+            return Vector2(150 + i * 90, i == 1 ? 290 : 310);
         }
 
         private void DrawCentered(string text, int y, float scale, Color color, float x = 240)

@@ -43,7 +43,7 @@ namespace PipePuzzle.Tests
             // the version-server stand-in as its proxy.
             string home = Path.Combine(Path.GetTempPath(), "pipepuzzle-start-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(home, "Documents"));
-            string said = "";
+            string said;
             using (VersionServer server = new VersionServer("Pipe Puzzle#4#1#600"))
             {
                 ProcessStartInfo start = new ProcessStartInfo("dotnet", "PipePuzzle.dll")
@@ -57,20 +57,20 @@ namespace PipePuzzle.Tests
                 start.Environment["http_proxy"] = server.Address;
                 using (Process program = Process.Start(start))
                 {
-                    try
+                    // Read until the dialog or the end of output; the kill ends the reading at the latest.
+                    Task<string> reading = Task.Run(() =>
                     {
-                        DateTime until = DateTime.Now.AddSeconds(60);
-                        Task<string> line;
-                        while (!said.Contains("Update Available") && (line = program.StandardOutput.ReadLineAsync()).Wait(until > DateTime.Now ? until - DateTime.Now : TimeSpan.Zero) && line.Result != null)
+                        string text = "", line;
+                        while (!text.Contains("Update Available") && (line = program.StandardOutput.ReadLine()) != null)
                         {
-                            said += line.Result + "\n";
+                            text += line + "\n";
                         }
-                    }
-                    finally
-                    {
-                        program.Kill();
-                        program.WaitForExit();
-                    }
+                        return text;
+                    });
+                    reading.Wait(TimeSpan.FromSeconds(60));
+                    program.Kill();
+                    program.WaitForExit();
+                    said = reading.Result;
                 }
             }
 

@@ -266,31 +266,29 @@ namespace PipePuzzle.Tests
             game.Reset();
             FeedbackHelper feedback = FeedbackHelper.Default;
             Func<string> launch = () => Db().ReadCommonInfo().Launch;
-
             // Each launch is a new process: it reads the stored count, as the splash does, with the
-            // helper's state still Inactive.
+            // helper's state still Inactive; a prompt is answered "later".
+            Action launchAgain = () =>
+            {
+                game.Screens.GetAdStatus();
+                feedback.State = FeedbackState.Inactive;
+                game.Answer("2\n");
+                feedback.Initialise(game.Screens, false);
+            };
+
             Db().UpdateInfo((int)FieldEnum.Launch, "9");
-            game.Screens.GetAdStatus();
-            feedback.State = FeedbackState.Inactive;
-            game.Answer("2\n");
-            feedback.Initialise(game.Screens, false);
+            launchAgain();
             Assert.Contains("Dialog: Rate Pipe Puzzle", game.Said());
             Assert.Equal("10", launch());
 
-            game.Screens.GetAdStatus();
-            feedback.State = FeedbackState.Inactive;
-            game.Answer("2\n");
-            feedback.Initialise(game.Screens, false);
+            launchAgain();
             Assert.DoesNotContain("Dialog:", game.Said());
             Assert.Equal("11", launch());
 
             // Once reviewed the count stops and launch 10 passes silently.
             feedback.Reviewed();
             Db().UpdateInfo((int)FieldEnum.Launch, "9");
-            game.Screens.GetAdStatus();
-            feedback.State = FeedbackState.Inactive;
-            game.Answer("2\n");
-            feedback.Initialise(game.Screens, false);
+            launchAgain();
             Assert.DoesNotContain("Dialog:", game.Said());
             Assert.Equal("9", launch());
             Assert.Equal("1", Db().ReadCommonInfo().Review);
