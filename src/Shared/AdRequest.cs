@@ -163,7 +163,10 @@ namespace Shared
                 // reading it then throws.
                 if (!args.Cancelled && args.Error == null)
                 {
-                    adImage = Texture2D.FromStream(screenManager.GraphicsDevice, args.Result);
+                    using (Stream stream = args.Result)
+                    {
+                        adImage = Texture2D.FromStream(screenManager.GraphicsDevice, stream);
+                    }
                 }
             }
             catch

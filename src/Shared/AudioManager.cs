@@ -51,8 +51,8 @@ namespace Shared
             //Load the SoundEffect and create an instance of it
             SoundEffect soundEffect = contentManager.Load<SoundEffect>(soundAssetLocation + contentName);
             // Each call creates a fresh instance, even when the same file is loaded again. One
-            // SoundEffectInstance plays only one copy at a time, so "coin1" to "coin3" are three
-            // independent players of one sound.
+            // SoundEffectInstance plays only one copy at a time, so "coin", "coin1" and "coin2"
+            // are three independent players of one sound.
             SoundEffectInstance soundInstance = soundEffect.CreateInstance();
 
             //Check to see if the dictionary contains the provided alias. If it doesn't, add it.
@@ -87,9 +87,9 @@ namespace Shared
         /// </summary>
         public static void LoadSounds(ContentManager contentManager)
         {
+            LoadSound("coin", "coin", contentManager);
             LoadSound("coin", "coin1", contentManager);
             LoadSound("coin", "coin2", contentManager);
-            LoadSound("coin", "coin3", contentManager);
             LoadSound("complete_level", "clear", contentManager);
             LoadSound("flow_close_loop", "close_loop", contentManager);
             LoadSound("flow_undraw", "undraw1", contentManager);

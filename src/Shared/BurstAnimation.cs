@@ -61,8 +61,9 @@ namespace Shared
             // Next(20) gives 0 to 19, so with the default scale of 0.01 a particle's scale is 0 to
             // 0.19. A result of 0 gives an invisible particle.
             float scales = scale * ScreenManager.ran.Next(20);
-            // Lifetime is 10 to 49 updates, because Next's upper bound is exclusive.
-            int maxTTL = ScreenManager.ran.Next(10, 50);
+            // Lifetime is 10 to the given maxTTL - 1 updates, because Next's upper bound is
+            // exclusive.
+            int maxTTL = ScreenManager.ran.Next(10, this.maxTTL);
 
 
             Particle particle = new Particle(Flow.GamePlay.Instance.particle, position, velocity, angle, anglarVelocity, color, scales, maxTTL);

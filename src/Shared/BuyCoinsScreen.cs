@@ -152,12 +152,12 @@ namespace Shared
                             spriteBatch.Draw(_texture[3], Vector2(305 + _texture[3].Width / 2, 113 + i * 90 + _texture[3].Height / 2), null, Color.White, 0f, Vector2(_texture[3].Width / 2, _texture[3].Height / 2), clicked_button.GetScale(), SpriteEffects.None, 0);
                             // The price text sits 6 pixels above the button centre and scales with
                             // the button.
-                            spriteBatch.DrawString(ScreenManager.shop_font, "$" + prices[i], Vector2(305 + _texture[3].Width / 2, 107 + i * 90 + _texture[3].Height / 2), Color.White, 0f, Vector2(ScreenManager.shop_font.MeasureString("$ " + prices[i]).Width / 2, ScreenManager.shop_font.MeasureString("$ " + prices[i]).Height / 2), 0.55f * clicked_button.GetScale(), SpriteEffects.None, 0);
+                            spriteBatch.DrawString(ScreenManager.shop_font, "$" + prices[i], Vector2(305 + _texture[3].Width / 2, 107 + i * 90 + _texture[3].Height / 2), Color.White, 0f, Vector2(ScreenManager.shop_font.MeasureString("$" + prices[i]).Width / 2, ScreenManager.shop_font.MeasureString("$" + prices[i]).Height / 2), 0.55f * clicked_button.GetScale(), SpriteEffects.None, 0);
                         }
                         else
                         {
                             spriteBatch.Draw(_texture[3], Vector2(305 + _texture[3].Width / 2, 113 + i * 90 + _texture[3].Height / 2), null, Color.White, 0f, Vector2(_texture[3].Width / 2, _texture[3].Height / 2), 1f, SpriteEffects.None, 0);
-                            spriteBatch.DrawString(ScreenManager.shop_font, "$" + prices[i], Vector2(305 + _texture[3].Width / 2, 107 + i * 90 + _texture[3].Height / 2), Color.White, 0f, Vector2(ScreenManager.shop_font.MeasureString("$ " + prices[i]).Width / 2, ScreenManager.shop_font.MeasureString("$ " + prices[i]).Height / 2), 0.55f, SpriteEffects.None, 0);
+                            spriteBatch.DrawString(ScreenManager.shop_font, "$" + prices[i], Vector2(305 + _texture[3].Width / 2, 107 + i * 90 + _texture[3].Height / 2), Color.White, 0f, Vector2(ScreenManager.shop_font.MeasureString("$" + prices[i]).Width / 2, ScreenManager.shop_font.MeasureString("$" + prices[i]).Height / 2), 0.55f, SpriteEffects.None, 0);
                         }
                     }
                 }
@@ -174,12 +174,12 @@ namespace Shared
                     if (i == clicked_button_number)
                     {
                         spriteBatch.Draw(_texture[3], Vector2(305 + _texture[3].Width / 2, 113 + i * 90 + _texture[3].Height / 2), null, Color.White, 0f, Vector2(_texture[3].Width / 2, _texture[3].Height / 2), clicked_button.GetScale(), SpriteEffects.None, 0);
-                        spriteBatch.DrawString(ScreenManager.shop_font, "$" + prices[i], Vector2(305 + _texture[3].Width / 2, 107 + i * 90 + _texture[3].Height / 2), Color.White, 0f, Vector2(ScreenManager.shop_font.MeasureString("$ " + prices[i]).Width / 2, ScreenManager.shop_font.MeasureString("$ " + prices[i]).Height / 2), 0.55f * clicked_button.GetScale(), SpriteEffects.None, 0);
+                        spriteBatch.DrawString(ScreenManager.shop_font, "$" + prices[i], Vector2(305 + _texture[3].Width / 2, 107 + i * 90 + _texture[3].Height / 2), Color.White, 0f, Vector2(ScreenManager.shop_font.MeasureString("$" + prices[i]).Width / 2, ScreenManager.shop_font.MeasureString("$" + prices[i]).Height / 2), 0.55f * clicked_button.GetScale(), SpriteEffects.None, 0);
                     }
                     else
                     {
                         spriteBatch.Draw(_texture[3], Vector2(305 + _texture[3].Width / 2, 113 + i * 90 + _texture[3].Height / 2), null, Color.White, 0f, Vector2(_texture[3].Width / 2, _texture[3].Height / 2), 1, SpriteEffects.None, 0);
-                        spriteBatch.DrawString(ScreenManager.shop_font, "$" + prices[i], Vector2(305 + _texture[3].Width / 2, 107 + i * 90 + _texture[3].Height / 2), Color.White, 0f, Vector2(ScreenManager.shop_font.MeasureString("$ " + prices[i]).Width / 2, ScreenManager.shop_font.MeasureString("$ " + prices[i]).Height / 2), 0.55f, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(ScreenManager.shop_font, "$" + prices[i], Vector2(305 + _texture[3].Width / 2, 107 + i * 90 + _texture[3].Height / 2), Color.White, 0f, Vector2(ScreenManager.shop_font.MeasureString("$" + prices[i]).Width / 2, ScreenManager.shop_font.MeasureString("$" + prices[i]).Height / 2), 0.55f, SpriteEffects.None, 0);
                     }
                 }
             }

@@ -18,8 +18,8 @@ namespace Shared
 		public void OnUnityAdsFinish(string p0, UnityAds.FinishState p1)//finish
 		{
             // Only the "rewardedVideo" placement can grant a reward, and only when it finished as
-            // Completed; a skipped or failed rewarded video gets nothing and the video is left
-            // open.
+            // Completed; a skipped or failed rewarded video gets nothing, and either way the video
+            // is closed.
             if (p0 == "rewardedVideo")
             {
                 if (p1 == UnityAds.FinishState.Completed)
@@ -27,10 +27,9 @@ namespace Shared
                     //--------------award video-------------
                     ScreenManager._instance.Reward_User("unity");
                     //-------------------------
-
-                    ScreenManager._instance.CloseVideo();
-                   
                 }
+
+                ScreenManager._instance.CloseVideo();
             }
             else
             {

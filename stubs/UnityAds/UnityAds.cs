@@ -20,7 +20,8 @@ namespace Com.Unity3d.Ads
 
         public enum FinishState
         {
-            Completed
+            Completed,
+            Skipped
         }
 
         public enum PlacementState

@@ -314,6 +314,14 @@ namespace PipePuzzle.Tests
             Assert.Equal(10, game.Screens._coin_reward._coins.Count);
             Assert.True(game.StepUntil(() => game.Screens._coin_reward._coins.Count == 0));
             Assert.Equal(before + 10, game.Screens._coin_reward.coinCount);
+
+            // A skipped video gives nothing, drops the pending reward and restores full screen.
+            ScreenManager.free_coins = true;
+            Activity1._instance.Window.DecorView.SystemUiVisibility = 0;
+            new UnityAdListener().OnUnityAdsFinish("rewardedVideo", Com.Unity3d.Ads.UnityAds.FinishState.Skipped);
+            Assert.False(ScreenManager.free_coins);
+            Assert.NotEqual(0, (int)Activity1._instance.Window.DecorView.SystemUiVisibility);
+            Assert.Equal(before + 10, game.Screens.TotalCoins);
         }
 
         [Fact]
