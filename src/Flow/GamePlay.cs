@@ -444,14 +444,14 @@ namespace Flow
                         this.screenManager.Click();
                         this.clicked_button_number = 1;
                         this.clicked_button.SetImage("video", 0.64f);
-                        clicked_button.Click(16, false, true);
+                        clicked_button.Click((int)ClickTask.FreeCoins, false, true);
                     }
                     else if (this.screenManager.checkPoints(this.Rectangle(410, 10, 60, 61)))
                     {
                         this.screenManager.Click();
                         this.clicked_button_number = 2;
                         this.clicked_button.SetImage("setting", 0.64f);
-                        clicked_button.Click(11, false, true);
+                        clicked_button.Click((int)ClickTask.Settings, false, true);
                     }
                 }
                 else if (gesture.GestureType == GestureType.FreeDrag)

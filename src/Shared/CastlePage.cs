@@ -160,9 +160,7 @@ namespace Shared
                         // the back button instead of a row.
                         clicked_button_number = 900;
                         clicked_button.SetImage("back_button", 0.707f);
-                        // The first argument is taken to be an action code for the button's press
-                        // animation. Here 9 is used for back and 10 for opening a pack.
-                        clicked_button.Click(9, false, true);
+                        clicked_button.Click((int)ClickTask.LevelPage, false, true);
                         // Stops reading the remaining gestures once back is pressed.
                         break;
                     }
@@ -179,7 +177,7 @@ namespace Shared
                                     screenManager.Click();
                                     clicked_button_number = i;
                                     clicked_button.SetImage("castle_button", 1f);
-                                    clicked_button.Click(10, false, true);
+                                    clicked_button.Click((int)ClickTask.LevelSelect, false, true);
                                     // The chosen row index is stored on LevelPage so the next
                                     // screen knows which pack to open.
                                     LevelPage.Instance.selectedCastle = i;

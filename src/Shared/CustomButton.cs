@@ -46,9 +46,9 @@ namespace Shared
             if (is_start_tween)
                 Timeline.createSequence()
                     .beginSequence()
-                    .push(Tween.to(_button, 3, 0.10F).target(Scale - 0.05F, Scale - 0.05F).ease(TweenEquations.easeNone))
-                    .push(Tween.to(_button, 3, 0.10F).target(Scale + 0.05F, Scale + 0.05F).ease(TweenEquations.easeNone))
-                    .push(Tween.to(_button, 3, 0.10F).target(Scale, Scale).ease(TweenEquations.easeNone))
+                    .push(Tween.to(_button, SpriteAccessor.SCALE, 0.10F).target(Scale - 0.05F, Scale - 0.05F).ease(TweenEquations.easeNone))
+                    .push(Tween.to(_button, SpriteAccessor.SCALE, 0.10F).target(Scale + 0.05F, Scale + 0.05F).ease(TweenEquations.easeNone))
+                    .push(Tween.to(_button, SpriteAccessor.SCALE, 0.10F).target(Scale, Scale).ease(TweenEquations.easeNone))
                     .start(ScreenManager._instance.tweenManager).start(ScreenManager._instance.tweenManager).setCallback(complete);
         }
 

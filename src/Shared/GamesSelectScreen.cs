@@ -359,7 +359,7 @@ namespace Shared
                         clicked_button_number = 1;
                        
                         clicked_button.SetImage("play", 0.75f);
-                        clicked_button.Click(15, false, true);
+                        clicked_button.Click((int)ClickTask.GamePlay, false, true);
                         break;
                   
                     }
@@ -371,7 +371,7 @@ namespace Shared
                         screenManager.Click();
                         clicked_button_number = 2;
                         clicked_button.SetImage("setting",1f);
-                        clicked_button.Click(11, false, true);
+                        clicked_button.Click((int)ClickTask.Settings, false, true);
                         break;
                         
                     }
@@ -384,7 +384,7 @@ namespace Shared
                         screenManager.Click();
                         clicked_button_number = 3;
                         clicked_button.SetImage("remove_ads", 1f);
-                        clicked_button.Click(17, false, true);
+                        clicked_button.Click((int)ClickTask.RemoveAddsTask, false, true);
                         break;
 
                     }
@@ -396,7 +396,7 @@ namespace Shared
                         screenManager.Click();
                         clicked_button_number = 4;
                         clicked_button.SetImage("buy", 1f);
-                        clicked_button.Click(18, false, true);
+                        clicked_button.Click((int)ClickTask.BuyCoinsScreen, false, true);
                         break;
                        
                     }

@@ -334,8 +334,8 @@ namespace Shared
         public void DrawLevel()
         {
             // All five pages are drawn every frame, each one screen width further right, plus the
-            // tween offset. This 5 must match noOfPages.
-            for (int i = 0; i < 5; i++)
+            // tween offset.
+            for (int i = 0; i < noOfPages; i++)
             {
                 for (int j = 0; j < NumberOfRow; j++)
                 {
@@ -474,7 +474,7 @@ namespace Shared
                                 screenManager.Click();
                                 clicked_button_number = 900;
                                 clicked_button.SetImage("back_button", .707f);
-                                clicked_button.Click(9, false, true);
+                                clicked_button.Click((int)ClickTask.LevelPage, false, true);
                             }
 
                             else
@@ -622,7 +622,7 @@ namespace Shared
                                     screenManager.Click();
                                     clicked_button_number = calculateLevel;
                                     clicked_button.SetImage("level_button2", .725f);
-                                    clicked_button.Click(8, false, true);
+                                    clicked_button.Click((int)ClickTask.SetLevelSelect, false, true);
                                 }
 
                                 counter = 0;

@@ -462,8 +462,7 @@ namespace Shared
             {
                 DatabaseHelperClass DB = new DatabaseHelperClass();
 
-                // Info id 2 holds the coin total.
-                DB.UpdateInfo(2, Convert.ToString(TotalCoins));
+                DB.UpdateInfo((int)FieldEnum.TotalCoin, Convert.ToString(TotalCoins));
             }
             catch
             {
@@ -1221,13 +1220,13 @@ namespace Shared
             {
                 case 1:
                     {
-                        UpdateInfo(0, Convert.ToString(0));
+                        UpdateInfo((int)FieldEnum.Sound, Convert.ToString(0));
                         settingArray[0] = 0;
                     }
                     break;
                 case 0:
                     {
-                        UpdateInfo(0, Convert.ToString(1));
+                        UpdateInfo((int)FieldEnum.Sound, Convert.ToString(1));
                         settingArray[0] = 1;
                     }
                     break;
@@ -1244,13 +1243,13 @@ namespace Shared
             {
                 case 1:
                     {
-                        UpdateInfo(1, Convert.ToString(0));
+                        UpdateInfo((int)FieldEnum.Music, Convert.ToString(0));
                         settingArray[1] = 0;
                     }
                     break;
                 case 0:
                     {
-                        UpdateInfo(1, Convert.ToString(1));
+                        UpdateInfo((int)FieldEnum.Music, Convert.ToString(1));
                         settingArray[1] = 1;
                         AudioManager.StopMusic();
                         AudioManager.StopSounds();

@@ -119,7 +119,7 @@ namespace Shared
                         this.screenManager.Click();
                         this.clicked_button_number = 2;
                         this.clicked_button.SetImage("close_button", 0.525f);
-                        this.clicked_button.Click(14, true, false);
+                        this.clicked_button.Click((int)ClickTask.Back, true, false);
 
                         break;
                     }

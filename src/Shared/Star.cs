@@ -73,12 +73,12 @@ namespace Shared
 
         public void Shrink(ScreenManager _screenManager)
         {
-            Tween.to(this._star, 3, 0.5f).target(0, 0).ease(TweenEquations.easeNone).Delay(0).start(_screenManager.tweenManager);
+            Tween.to(this._star, TweenAccesors.SpriteAccessor.SCALE, 0.5f).target(0, 0).ease(TweenEquations.easeNone).Delay(0).start(_screenManager.tweenManager);
         }
 
         public void Evolve(ScreenManager _screenManager)
         {
-            Tween.to(this._star, 3, 0.5f).target(0.53f,0.53f).ease(TweenEquations.easeNone).Delay(0).start(_screenManager.tweenManager);
+            Tween.to(this._star, TweenAccesors.SpriteAccessor.SCALE, 0.5f).target(0.53f,0.53f).ease(TweenEquations.easeNone).Delay(0).start(_screenManager.tweenManager);
         }
 
         public void UpdateForGame(ScreenManager _screenManager)
@@ -100,8 +100,8 @@ namespace Shared
                             _star.setRotation(360);
 
                             Timeline.createParallel().beginParallel()
-                                .push(Tween.to(this._star, 3, 0.25f).target(this._FinalScale.X, this._FinalScale.Y).ease(TweenEquations.easeNone))
-                                .push(Tween.to(this._star, 4, 0.25f).target(0).ease(TweenEquations.easeNone))
+                                .push(Tween.to(this._star, TweenAccesors.SpriteAccessor.SCALE, 0.25f).target(this._FinalScale.X, this._FinalScale.Y).ease(TweenEquations.easeNone))
+                                .push(Tween.to(this._star, TweenAccesors.SpriteAccessor.ROTATION, 0.25f).target(0).ease(TweenEquations.easeNone))
                             .end().Delay(0).start(_screenManager.tweenManager);
                         }
                     }
@@ -116,8 +116,8 @@ namespace Shared
                             _backAnimation.setTransparency(1);
 
                             Timeline.createParallel().beginParallel()
-                                .push(Tween.to(this._backAnimation, 3, 0.5f).target(1f, 1f).ease(TweenEquations.easeNone))
-                                .push(Tween.to(this._backAnimation, 5, 0.5f).target(0, 0).ease(TweenEquations.easeNone))
+                                .push(Tween.to(this._backAnimation, TweenAccesors.SpriteAccessor.SCALE, 0.5f).target(1f, 1f).ease(TweenEquations.easeNone))
+                                .push(Tween.to(this._backAnimation, TweenAccesors.SpriteAccessor.ROTATION_WITH_SCALING_DOWN, 0.5f).target(0, 0).ease(TweenEquations.easeNone))
                             .end().Delay(0).start(_screenManager.tweenManager);
                         }
                     }

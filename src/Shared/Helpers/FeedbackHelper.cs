@@ -66,7 +66,7 @@ namespace Shared.Helpers
                         _state = FeedbackState.FourthReview;
                     else if (_launchCount == FIFTH_COUNT)
                         _state = FeedbackState.FIFTHReview;
-                    // The count is written back through UpdateInfo index 4 while read from
+                    // The count is written back to FieldEnum.Launch while read from
                     // settingArray[3]; keep these paired if either side changes.
                     StoreState();
                 }
@@ -81,7 +81,7 @@ namespace Shared.Helpers
         {
             try
             {
-                ScreenManager._instance.UpdateInfo(4, _launchCount.ToString());
+                ScreenManager._instance.UpdateInfo((int)FieldEnum.Launch, _launchCount.ToString());
             }
             catch (System.Exception ex)
             {
@@ -99,7 +99,7 @@ namespace Shared.Helpers
             _reviewed = true;
             try
             {
-                ScreenManager._instance.UpdateInfo(3, "1");
+                ScreenManager._instance.UpdateInfo((int)FieldEnum.Review, "1");
             }              
             catch { }
         }
