@@ -163,7 +163,7 @@ namespace Flow
                 else //compare updated last block to old for completion
                     if (_list_of_line[_list_of_line.Count - 1].row == final_row && _list_of_line[_list_of_line.Count - 1].col == final_col)
                     {
-                        NotInList(temp_row, temp_col);
+                        TrimToCellIfInList(temp_row, temp_col);
                     }
                     else
                     {
@@ -182,7 +182,7 @@ namespace Flow
                                         || _list_of_line[_list_of_line.Count - 1].col != final_col)
                                 {
                                     // Trimming back to the first cell frees the dropped cells.
-                                    NotInList(_list_of_line[0].row, _list_of_line[0].col);
+                                    TrimToCellIfInList(_list_of_line[0].row, _list_of_line[0].col);
                                     _list_of_line.Clear();
                                     if (temp_row == first_row && temp_col == first_col)
                                     {
@@ -212,7 +212,7 @@ namespace Flow
             }
         private void AddRowColToList(int temp_row, int temp_col)
         {
-            if (NotInList(temp_row, temp_col) == false)
+            if (TrimToCellIfInList(temp_row, temp_col) == false)
             {
                 if (CheckForAdjacent(temp_row, temp_col))
                 {
@@ -222,33 +222,33 @@ namespace Flow
         }
         private void RemoveOtherFlowList(int temp_row, int temp_col)
         {
-            string _temp = GamePlay.Instance.game_matrix[temp_row, temp_col];
+            string other_flow_key = GamePlay.Instance.game_matrix[temp_row, temp_col];
             // Cells whose value starts with "F" are not cut.
-            if (_temp[0].ToString() != "F")
+            if (other_flow_key[0].ToString() != "F")
             {
-                for (int i = 0; i < GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.Count; i++)
+                for (int i = 0; i < GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.Count; i++)
                 {
                     // Finds where the other flow passes through this cell and removes that cell
                     // and everything after it.
-                    if ((GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line[i].row == temp_row) && (GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line[i].col == temp_col)
-                            && (i < GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.Count))
+                    if ((GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line[i].row == temp_row) && (GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line[i].col == temp_col)
+                            && (i < GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.Count))
                     {
                         // other list
-                        while (GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.Count > i)
+                        while (GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.Count > i)
                         {
                             // Cells starting with "F" keep their value; only path cells go back to
                             // "Blank".
-                            if (GamePlay.Instance.game_matrix[GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line[GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.Count - 1].row,
-                                 GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line[GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.Count - 1].col][0].ToString() != "F")
+                            if (GamePlay.Instance.game_matrix[GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line[GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.Count - 1].row,
+                                 GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line[GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.Count - 1].col][0].ToString() != "F")
                             {
-                                GamePlay.Instance.game_matrix[GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line[GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.Count - 1].row,
-                                     GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line[GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.Count - 1].col] = "Blank";
+                                GamePlay.Instance.game_matrix[GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line[GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.Count - 1].row,
+                                     GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line[GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.Count - 1].col] = "Blank";
                             }
-                            GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.RemoveAt(GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.Count - 1);
+                            GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.RemoveAt(GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.Count - 1);
                         }
                         // Clearing piece_name on the new last cell makes it draw as an open end.
-                        if (GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.Count > 0)
-                            GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line[GamePlay.Instance._list_of_flow_pairs[_temp]._list_of_line.Count - 1].piece_name = null;
+                        if (GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.Count > 0)
+                            GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line[GamePlay.Instance._list_of_flow_pairs[other_flow_key]._list_of_line.Count - 1].piece_name = null;
                     }
                 }
                 // Adds the cell even if the other flow did not pass through it.
@@ -265,7 +265,7 @@ namespace Flow
 
         }
 
-        private bool NotInList(int temp_row, int temp_col)
+        private bool TrimToCellIfInList(int temp_row, int temp_col)
         {
             for (int i = 0; i < _list_of_line.Count; i++)
             {

@@ -173,7 +173,7 @@ namespace Flow
         /// </summary>
         private int[,] ReadLevel(int gamePlayLevel)
         {
-            int[,] temp_aarautarK;
+            int[,] level;
             using (Stream stream = TitleContainer.OpenStream(screenManager.xml_folder + "Levels\\" + CastlePage.Instance.packages[LevelPage.Instance.selectedCastle].level_txt_file + ".txt"))
             {
                 using (StreamReader reader = new StreamReader(stream))
@@ -199,7 +199,7 @@ namespace Flow
                     // when it is indexed, and extra values on a longer row are ignored.
                     cols = rowdata[0].Split(',').Length;
 
-                    temp_aarautarK = new int[rows, cols];
+                    level = new int[rows, cols];
 
                     for (int i = 0; i < rows; ++i)
                     {
@@ -209,11 +209,11 @@ namespace Flow
 
                         for (int j = 0; j < cols; ++j)
                         {
-                            temp_aarautarK[i, j] = Convert.ToInt32(sub_rowdata[j]);
+                            level[i, j] = Convert.ToInt32(sub_rowdata[j]);
                         }
                     }
 
-                        return temp_aarautarK;
+                        return level;
                    
                 }
             }            
@@ -588,14 +588,14 @@ namespace Flow
             {
                 // Half of gap goes on each side, so the red square shrinks by gap pixels per side
                 // as it pulses.
-                int temp = gap / 2;
+                int inset = gap / 2;
                 for (int row = 0; row < rows; ++row)
                 {
                     for (int col = 0; col < cols; ++col)
                     {
                         if (game_matrix[row, col] == "Blank")
                         {
-                            spriteBatch.Draw(screenManager.blank, this.Rectangle((int)(leftGap + (col * grid_size)) + 1 + temp, (int)(upper_gap + (row * grid_size)) + 1 + temp, (int)grid_size - 2 - 2 * temp, (int)grid_size - 2 - 2 * temp), Color.Red);
+                            spriteBatch.Draw(screenManager.blank, this.Rectangle((int)(leftGap + (col * grid_size)) + 1 + inset, (int)(upper_gap + (row * grid_size)) + 1 + inset, (int)grid_size - 2 - 2 * inset, (int)grid_size - 2 - 2 * inset), Color.Red);
                         }
                     }
                 }

@@ -53,12 +53,12 @@ namespace Shared
 
         public void Do_full_screen()
         {
-            int num = (int)this.Window.DecorView.SystemUiVisibility;
-            num |= 1;
-            num |= 4;
-            num |= 2;
-            num |= 4096;
-            this.Window.DecorView.SystemUiVisibility = (Android.Views.StatusBarVisibility)num;
+            int uiOptions = (int)this.Window.DecorView.SystemUiVisibility;
+            uiOptions |= (int)Android.Views.SystemUiFlags.LowProfile;
+            uiOptions |= (int)Android.Views.SystemUiFlags.Fullscreen;
+            uiOptions |= (int)Android.Views.SystemUiFlags.HideNavigation;
+            uiOptions |= (int)Android.Views.SystemUiFlags.ImmersiveSticky;
+            this.Window.DecorView.SystemUiVisibility = (Android.Views.StatusBarVisibility)uiOptions;
         }
 
         public void OnCancel(Android.Content.IDialogInterface dialog)

@@ -14,7 +14,7 @@ namespace Shared
     public class BurstAnimation : StaticThing
     {
         public Vector2 position;
-        public List<Particle> _listOfStars;
+        public List<Particle> _particles;
         private int maxTTL = 50;
         public Color color;
         public float scale;
@@ -24,29 +24,29 @@ namespace Shared
         public BurstAnimation(Vector2 position, Color _color, int maxTTL, int Delay, float scale = 0.01f, int _texture = 17)
         {
             this.position = position;
-            _listOfStars = new List<Particle>();
+            _particles = new List<Particle>();
             this.maxTTL = maxTTL;
             color = _color;
             this.scale = scale;
             maxDelay = Delay;
             texture_index = _texture;
 
-            while (_listOfStars.Count < 40)
+            while (_particles.Count < 40)
             {
-                _listOfStars.Add(GenerateNewParticle());
+                _particles.Add(GenerateNewParticle());
             }
         }
 
         public void Update(int remove = -1)
         {
-            for (int particle = 0; particle < _listOfStars.Count; particle++)
+            for (int i = 0; i < _particles.Count; i++)
             {
-                _listOfStars[particle].Update();
-                if (_listOfStars[particle].TTL <= 0)
+                _particles[i].Update();
+                if (_particles[i].TTL <= 0)
                 {
-                    _listOfStars.RemoveAt(particle);
+                    _particles.RemoveAt(i);
                     // Step back so the particle shifted into this slot is not skipped.
-                    particle--;
+                    i--;
                 }
             }
         }
@@ -63,18 +63,18 @@ namespace Shared
             float scales = scale * ScreenManager.ran.Next(20);
             // Lifetime is 10 to the given maxTTL - 1 updates, because Next's upper bound is
             // exclusive.
-            int maxTTL = ScreenManager.ran.Next(10, this.maxTTL);
+            int ttl = ScreenManager.ran.Next(10, this.maxTTL);
 
 
-            Particle particle = new Particle(Flow.GamePlay.Instance.particle, position, velocity, angle, anglarVelocity, color, scales, maxTTL);
+            Particle particle = new Particle(Flow.GamePlay.Instance.particle, position, velocity, angle, anglarVelocity, color, scales, ttl);
             return particle;
         }
 
         public void Draw(SpriteBatch spriteBatch)
         {
-            for (int particle = 0; particle < _listOfStars.Count; particle++)
+            for (int i = 0; i < _particles.Count; i++)
             {
-                _listOfStars[particle].Draw(spriteBatch, Vector2(0, 0));
+                _particles[i].Draw(spriteBatch, Vector2(0, 0));
             }
         }
 

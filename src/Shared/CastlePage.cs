@@ -237,7 +237,7 @@ namespace Shared
         {
             spriteBatch.Draw(_back, Vector2((Device_Width - _back.Width) / 2, (Device_Height - _back.Height) / 2), Color.White);
 
-            float freedom = gesture_y;
+            float scroll_y = gesture_y;
 
             Texture2D sprite_sheet = GamesSelectScreen.Instance.sprite_sheet;
 
@@ -248,23 +248,23 @@ namespace Shared
                 // description and progress.
                 if (packages[i].is_open == false)
                 {
-                    spriteBatch.Draw(buttons, Vector2((Device_Width - 380) / 2 + 190, 120 + i * 125 + freedom + 56), ScreenManager._sprites["castle_button_" + image_index[i]]._source, Color.White, 0f, ScreenManager._sprites["castle_button_" + image_index[i]].center, 1, SpriteEffects.None, 0);
+                    spriteBatch.Draw(buttons, Vector2((Device_Width - 380) / 2 + 190, 120 + i * 125 + scroll_y + 56), ScreenManager._sprites["castle_button_" + image_index[i]]._source, Color.White, 0f, ScreenManager._sprites["castle_button_" + image_index[i]].center, 1, SpriteEffects.None, 0);
                     Rectangle rec = ScreenManager._sprites["castle_button_" + image_index[i]]._source;
                     // Draws a cropped 155x34 region of the same button sprite, offset from its
                     // source rectangle, over the lower part of the row.
-                    spriteBatch.Draw(buttons, Vector2((Device_Width - 380) / 2 + 190 + 203, 138.5f + i * 125 + freedom + 56), Rectangle(rec.X + 36, rec.Y + 18, 155, 34), Color.White, 0f, ScreenManager._sprites["castle_button_" + image_index[i]].center, 1, SpriteEffects.None, 0);
-                    spriteBatch.Draw(buttons, Vector2((Device_Width - 380) / 2 + 190 + 142, 92 + i * 125 + freedom + 56), ScreenManager._sprites["lock_castle"]._source, Color.White, 0f, ScreenManager._sprites["lock_castle"].center, 1, SpriteEffects.None, 0);
+                    spriteBatch.Draw(buttons, Vector2((Device_Width - 380) / 2 + 190 + 203, 138.5f + i * 125 + scroll_y + 56), Rectangle(rec.X + 36, rec.Y + 18, 155, 34), Color.White, 0f, ScreenManager._sprites["castle_button_" + image_index[i]].center, 1, SpriteEffects.None, 0);
+                    spriteBatch.Draw(buttons, Vector2((Device_Width - 380) / 2 + 190 + 142, 92 + i * 125 + scroll_y + 56), ScreenManager._sprites["lock_castle"]._source, Color.White, 0f, ScreenManager._sprites["lock_castle"].center, 1, SpriteEffects.None, 0);
 
                     // The name is drawn twice: a faint black copy offset by one pixel acts as a
                     // drop shadow under the white text.
-                    spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 114, 120 + i * 125 + 35 + freedom), Color.Black * 0.35f, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f, SpriteEffects.None, 0);
-                    spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 115, 120 + i * 125 + 34 + freedom), Color.White, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 114, 120 + i * 125 + 35 + scroll_y), Color.Black * 0.35f, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 115, 120 + i * 125 + 34 + scroll_y), Color.White, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f, SpriteEffects.None, 0);
 
                     // Centered using the width of "Package Locked" rather than the actual text, so
                     // the price line is positioned as if it were that string.
-                    spriteBatch.DrawString(gameFont, "Unlock for " + packages[i].price, Vector2(Device_Width / 2 - 10, 202 + i * 125 + freedom), package_description_color[i], 0, Vector2(gameFont.MeasureString("Package Locked").X / 2, gameFont.MeasureString("Package Locked").Y / 2), 0.35f, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(gameFont, "Unlock for " + packages[i].price, Vector2(Device_Width / 2 - 10, 202 + i * 125 + scroll_y), package_description_color[i], 0, Vector2(gameFont.MeasureString("Package Locked").X / 2, gameFont.MeasureString("Package Locked").Y / 2), 0.35f, SpriteEffects.None, 0);
 
-                    spriteBatch.Draw(screenManager.coin, Vector2((Device_Width - 380) / 2 + 190 + 75, 145 + i * 125 + freedom + 56), null, Color.White, 0, Vector2(screenManager.coin.Width / 2, screenManager.coin.Height / 2), 0.2f, SpriteEffects.None, 0);
+                    spriteBatch.Draw(screenManager.coin, Vector2((Device_Width - 380) / 2 + 190 + 75, 145 + i * 125 + scroll_y + 56), null, Color.White, 0, Vector2(screenManager.coin.Width / 2, screenManager.coin.Height / 2), 0.2f, SpriteEffects.None, 0);
                 }
                 else
                 {
@@ -272,30 +272,30 @@ namespace Shared
                     // uses scale 1.
                     if (i == clicked_button_number)
                     {
-                        spriteBatch.Draw(buttons, Vector2((Device_Width - 380) / 2 + 190, 120 + i * 125 + freedom + 56), ScreenManager._sprites["castle_button_" + image_index[i]]._source, Color.White, 0f, ScreenManager._sprites["castle_button_" + image_index[i]].center, clicked_button.GetScale(), SpriteEffects.None, 0);
+                        spriteBatch.Draw(buttons, Vector2((Device_Width - 380) / 2 + 190, 120 + i * 125 + scroll_y + 56), ScreenManager._sprites["castle_button_" + image_index[i]]._source, Color.White, 0f, ScreenManager._sprites["castle_button_" + image_index[i]].center, clicked_button.GetScale(), SpriteEffects.None, 0);
 
-                        spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 114, 120 + i * 125 + 35 + freedom), Color.Black * 0.35f, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f * clicked_button.GetScale(), SpriteEffects.None, 0);
-                        spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 115, 120 + i * 125 + 34 + freedom), Color.White, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f * clicked_button.GetScale(), SpriteEffects.None, 0);
+                        spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 114, 120 + i * 125 + 35 + scroll_y), Color.Black * 0.35f, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f * clicked_button.GetScale(), SpriteEffects.None, 0);
+                        spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 115, 120 + i * 125 + 34 + scroll_y), Color.White, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f * clicked_button.GetScale(), SpriteEffects.None, 0);
 
-                        spriteBatch.DrawString(gameFont, package_description[i], Vector2((Device_Width - 0.35f * gameFont.MeasureString(package_description[i]).X) / 2 + 108, 202 + i * 125 + freedom), package_description_color[i], 0, Vector2(gameFont.MeasureString(package_description[i]).X / 2, gameFont.MeasureString(package_description[i]).Y / 2), 0.35f * clicked_button.GetScale(), SpriteEffects.None, 0);
+                        spriteBatch.DrawString(gameFont, package_description[i], Vector2((Device_Width - 0.35f * gameFont.MeasureString(package_description[i]).X) / 2 + 108, 202 + i * 125 + scroll_y), package_description_color[i], 0, Vector2(gameFont.MeasureString(package_description[i]).X / 2, gameFont.MeasureString(package_description[i]).Y / 2), 0.35f * clicked_button.GetScale(), SpriteEffects.None, 0);
 
                         // Shows one less than opened_levels as the completed count, for example
                         // opened_levels 12 of 100 displays "11/100".
-                        string s2 = (packages[i].opened_levels - 1) + "/" + packages[i].total_levels;
-                        spriteBatch.DrawString(gameFont, s2, Vector2((Device_Width - 380) / 2 + 190 + 110, 120 + i * 125 + freedom + 38), Color.White, 0, Vector2(gameFont.MeasureString(s2).X / 2, gameFont.MeasureString(s2).Y / 2), 0.35f * clicked_button.GetScale(), SpriteEffects.None, 0);
+                        string progress_text = (packages[i].opened_levels - 1) + "/" + packages[i].total_levels;
+                        spriteBatch.DrawString(gameFont, progress_text, Vector2((Device_Width - 380) / 2 + 190 + 110, 120 + i * 125 + scroll_y + 38), Color.White, 0, Vector2(gameFont.MeasureString(progress_text).X / 2, gameFont.MeasureString(progress_text).Y / 2), 0.35f * clicked_button.GetScale(), SpriteEffects.None, 0);
 
                     }
                     else
                     {
-                        spriteBatch.Draw(buttons, Vector2((Device_Width - 380) / 2 + 190, 120 + i * 125 + freedom + 56), ScreenManager._sprites["castle_button_" + image_index[i]]._source, Color.White, 0f, ScreenManager._sprites["castle_button_" + image_index[i]].center, 1, SpriteEffects.None, 0);
+                        spriteBatch.Draw(buttons, Vector2((Device_Width - 380) / 2 + 190, 120 + i * 125 + scroll_y + 56), ScreenManager._sprites["castle_button_" + image_index[i]]._source, Color.White, 0f, ScreenManager._sprites["castle_button_" + image_index[i]].center, 1, SpriteEffects.None, 0);
 
-                        spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 114, 120 + i * 125 + 35 + freedom), Color.Black * 0.35f, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f, SpriteEffects.None, 0);
-                        spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 115, 120 + i * 125 + 34 + freedom), Color.White, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 114, 120 + i * 125 + 35 + scroll_y), Color.Black * 0.35f, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(ArialFont, packages[i].package_name, Vector2((Device_Width - 380) / 2 + 115, 120 + i * 125 + 34 + scroll_y), Color.White, 0, Vector2(ArialFont.MeasureString(packages[i].package_name).X / 2, ArialFont.MeasureString(packages[i].package_name).Y / 2), 0.6f, SpriteEffects.None, 0);
 
-                        spriteBatch.DrawString(gameFont, package_description[i], Vector2((Device_Width - 0.35f * gameFont.MeasureString(package_description[i]).X) / 2 + 108, 202 + i * 125 + freedom), package_description_color[i], 0, Vector2(gameFont.MeasureString(package_description[i]).X / 2, gameFont.MeasureString(package_description[i]).Y / 2), 0.35f, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(gameFont, package_description[i], Vector2((Device_Width - 0.35f * gameFont.MeasureString(package_description[i]).X) / 2 + 108, 202 + i * 125 + scroll_y), package_description_color[i], 0, Vector2(gameFont.MeasureString(package_description[i]).X / 2, gameFont.MeasureString(package_description[i]).Y / 2), 0.35f, SpriteEffects.None, 0);
 
-                        string s2 = (packages[i].opened_levels - 1) + "/" + packages[i].total_levels;
-                        spriteBatch.DrawString(gameFont, s2, Vector2((Device_Width - 380) / 2 + 190 + 110, 120 + i * 125 + freedom + 38), Color.White, 0, Vector2(gameFont.MeasureString(s2).X / 2, gameFont.MeasureString(s2).Y / 2), 0.35f, SpriteEffects.None, 0);
+                        string progress_text = (packages[i].opened_levels - 1) + "/" + packages[i].total_levels;
+                        spriteBatch.DrawString(gameFont, progress_text, Vector2((Device_Width - 380) / 2 + 190 + 110, 120 + i * 125 + scroll_y + 38), Color.White, 0, Vector2(gameFont.MeasureString(progress_text).X / 2, gameFont.MeasureString(progress_text).Y / 2), 0.35f, SpriteEffects.None, 0);
                     }
                 }
             }
@@ -324,9 +324,9 @@ namespace Shared
 
             // Measures the coin total's drawn width at scale 0.6 so the count and its coin icon
             // stay flush to the right edge as the number grows.
-            float scaleinvoice = 0.6f * ScreenManager.shop_font.MeasureString(screenManager.TotalCoins + "").Width;
-            spriteBatch.Draw(sprite_sheet, Vector2(Device_Width - scaleinvoice - 35, back_button_position.Y + 16 - 10), ScreenManager._sprites["coin"]._source, Color.White, 0f, ScreenManager._sprites["coin"].center, 0.35f, SpriteEffects.None, 0);
-            spriteBatch.DrawString(ScreenManager.shop_font, screenManager.TotalCoins + "", Vector2(Device_Width - scaleinvoice - 15, back_button_position.Y - 10), Color.White, 0, Vector2(0, 0), 0.6f, SpriteEffects.None, 0);
+            float offsetCoinX = 0.6f * ScreenManager.shop_font.MeasureString(screenManager.TotalCoins + "").Width;
+            spriteBatch.Draw(sprite_sheet, Vector2(Device_Width - offsetCoinX - 35, back_button_position.Y + 16 - 10), ScreenManager._sprites["coin"]._source, Color.White, 0f, ScreenManager._sprites["coin"].center, 0.35f, SpriteEffects.None, 0);
+            spriteBatch.DrawString(ScreenManager.shop_font, screenManager.TotalCoins + "", Vector2(Device_Width - offsetCoinX - 15, back_button_position.Y - 10), Color.White, 0, Vector2(0, 0), 0.6f, SpriteEffects.None, 0);
             base.Draw(gameTime);
         }
 

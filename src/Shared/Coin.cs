@@ -43,7 +43,7 @@ namespace Shared
                 _coins.Add(new TweenTexture2D(screenManager.coin, Vector2(screenManager.device_width / 2, screenManager.device_height / 2), Vector2(0.5f, 0.5f), 0, Color.White));
             }
 
-            float freedom = 0;
+            float delay = 0;
 
             for (int i = 0; i < _coins.Count; i++)
             {
@@ -57,10 +57,10 @@ namespace Shared
                     .end()
                     .push(Tween.to(_coins[i], TweenType.Position, 1.5f).target(final.X, final.Y).ease(TweenEquations.easeInBack))
                     .end()
-                    .Delay(freedom)
+                    .Delay(delay)
                     .start(screenManager.tweenManager);
 
-                freedom += 0.2f;
+                delay += 0.2f;
             }
         }
 

@@ -92,18 +92,18 @@ namespace Shared
         {
             try
             {
-                tblNewInfo existingconact;
+                tblNewInfo existingRow;
 
                 using (var dbConn = new SQLite.SQLiteConnection(DB_PATH))
                 {
-                    existingconact = dbConn.Query<tblNewInfo>("select * from tblNewInfo where Name = ?", name).FirstOrDefault();
+                    existingRow = dbConn.Query<tblNewInfo>("select * from tblNewInfo where Name = ?", name).FirstOrDefault();
 
-                    if (existingconact != null)
+                    if (existingRow != null)
                     {
-                        existingconact.Value = value;
+                        existingRow.Value = value;
                         dbConn.RunInTransaction(() =>
                         {
-                            dbConn.Update(existingconact);
+                            dbConn.Update(existingRow);
                         });
                     }
 
@@ -128,19 +128,19 @@ namespace Shared
 
         public void UpdateLevelDetails(string package_name, int level, int moves, int star)
         {
-            tblLevelInfo existingconact;
+            tblLevelInfo existingRow;
 
             using (var dbConn = new SQLite.SQLiteConnection(DB_PATH))
             {
-                existingconact = dbConn.Query<tblLevelInfo>("select * from tblLevelInfo where Level=" + level.ToString() + " AND PackageName = ?", package_name).FirstOrDefault();
+                existingRow = dbConn.Query<tblLevelInfo>("select * from tblLevelInfo where Level=" + level.ToString() + " AND PackageName = ?", package_name).FirstOrDefault();
 
-                if (existingconact != null)
+                if (existingRow != null)
                 {
-                    existingconact.BestMoves = moves;
-                    existingconact.Star = star;
+                    existingRow.BestMoves = moves;
+                    existingRow.Star = star;
                     dbConn.RunInTransaction(() =>
                     {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -148,18 +148,18 @@ namespace Shared
 
         public void UpdatePackageInfo(int id, int _levels)
         {
-            tblPackageInfo existingconact;
+            tblPackageInfo existingRow;
 
             using (var dbConn = new SQLite.SQLiteConnection(DB_PATH))
             {
-                existingconact = dbConn.Query<tblPackageInfo>("select * from tblPackageInfo where ID =" + id.ToString() + "").FirstOrDefault();
+                existingRow = dbConn.Query<tblPackageInfo>("select * from tblPackageInfo where ID =" + id.ToString() + "").FirstOrDefault();
 
-                if (existingconact != null)
+                if (existingRow != null)
                 {
-                    existingconact.OpenedLevels = _levels;
+                    existingRow.OpenedLevels = _levels;
                     dbConn.RunInTransaction(() =>
                     {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -168,19 +168,19 @@ namespace Shared
 
         public void UnlockPackage(string package_name)
         {
-            tblPackageInfo existingconact;
+            tblPackageInfo existingRow;
 
             using (var dbConn = new SQLite.SQLiteConnection(DB_PATH))
             {
-                existingconact = dbConn.Query<tblPackageInfo>("select * from tblPackageInfo where PackageName = ?", package_name).FirstOrDefault();
+                existingRow = dbConn.Query<tblPackageInfo>("select * from tblPackageInfo where PackageName = ?", package_name).FirstOrDefault();
 
-                if (existingconact != null)
+                if (existingRow != null)
                 {
-                    existingconact.OpenedLevels = 1;
-                    existingconact.IsOpen = true;
+                    existingRow.OpenedLevels = 1;
+                    existingRow.IsOpen = true;
                     dbConn.RunInTransaction(() =>
                     {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -188,92 +188,92 @@ namespace Shared
 
         public void UpdateInfo(int infoToUpdate, string updatedValue)
         {
-            tblInfo existingconact;
+            tblInfo existingRow;
 
             using (var dbConn = new SQLite.SQLiteConnection(DB_PATH))
             {
-                existingconact = dbConn.Query<tblInfo>("select * from tblInfo where ID =" + (1).ToString() + "").FirstOrDefault();
-                if (existingconact != null)
+                existingRow = dbConn.Query<tblInfo>("select * from tblInfo where ID =" + (1).ToString() + "").FirstOrDefault();
+                if (existingRow != null)
                 {
                     switch (infoToUpdate)
                     {
                         case (int)FieldEnum.Sound:
-                            existingconact.Sound = updatedValue;
+                            existingRow.Sound = updatedValue;
                             break;
 
                         case (int)FieldEnum.Music:
-                            existingconact.Music = updatedValue;
+                            existingRow.Music = updatedValue;
                             break;
 
                         case (int)FieldEnum.TotalCoin:
-                            existingconact.TotalCoin = updatedValue;
+                            existingRow.TotalCoin = updatedValue;
                             break;
 
                         case (int)FieldEnum.Review:
-                            existingconact.Review = updatedValue;
+                            existingRow.Review = updatedValue;
                             break;
 
                         case (int)FieldEnum.Launch:
-                            existingconact.Launch = updatedValue;
+                            existingRow.Launch = updatedValue;
                             break;
 
                         case (int)FieldEnum.Language:
-                            existingconact.Language = updatedValue;
+                            existingRow.Language = updatedValue;
                             break;
 
                         case (int)FieldEnum.EnableAds:
-                            existingconact.EnableAds = updatedValue;
+                            existingRow.EnableAds = updatedValue;
                             break;
                     }
 
                     dbConn.RunInTransaction(() =>
                     {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
         }
 
-        public void Insert(tblNewInfo newcontact)
+        public void Insert(tblNewInfo row)
         {
             using (var dbConn = new SQLite.SQLiteConnection(DB_PATH))
             {
                 dbConn.RunInTransaction(() =>
                 {
-                    dbConn.Insert(newcontact);
+                    dbConn.Insert(row);
                 });
             }
         }
 
-        public void Insert(tblPackageInfo newcontact)
+        public void Insert(tblPackageInfo row)
         {
             using (var dbConn = new SQLite.SQLiteConnection(DB_PATH))
             {
                 dbConn.RunInTransaction(() =>
                 {
-                    dbConn.Insert(newcontact);
+                    dbConn.Insert(row);
                 });
             }
         }
 
-        public void Insert(tblInfo newcontact)
+        public void Insert(tblInfo row)
         {
             using (var dbConn = new SQLite.SQLiteConnection(DB_PATH))
             {
                 dbConn.RunInTransaction(() =>
                 {
-                    dbConn.Insert(newcontact);
+                    dbConn.Insert(row);
                 });
             }
         }
 
-        public void Insert(tblLevelInfo newcontact)
+        public void Insert(tblLevelInfo row)
         {
             using (var dbConn = new SQLite.SQLiteConnection(DB_PATH))
             {
                 dbConn.RunInTransaction(() =>
                 {
-                    dbConn.Insert(newcontact);
+                    dbConn.Insert(row);
                 });
             }
         }

@@ -169,8 +169,8 @@ namespace Shared
             // Cleared before reloading so repeated Initialize calls do not add the packages twice.
             CastlePage.Instance.packages.Clear();
 
-            DatabaseHelperClass c = new DatabaseHelperClass();
-            IList<tblPackageInfo> _packages = c.ReadPackageInformation();
+            DatabaseHelperClass databaseHelper = new DatabaseHelperClass();
+            IList<tblPackageInfo> _packages = databaseHelper.ReadPackageInformation();
             // This order sets the display order and each package's successor. Names must match
             // PackageName exactly. "Size 5 Mania" gets the key "size_5_mania" and the successor
             // "Size 6 Mania"; "Regular 2" is last and gets "". A name with no stored row is
@@ -208,7 +208,7 @@ namespace Shared
 
         private void GetGameInfo()
         {
-            DatabaseHelperClass c = new DatabaseHelperClass();
+            DatabaseHelperClass databaseHelper = new DatabaseHelperClass();
             GetNewInfo();
           
           
@@ -221,8 +221,8 @@ namespace Shared
             // Cleared first because Dictionary.Add throws on a repeated key, which would happen
             // when Initialize runs again. Two stored rows with the same Name also make Add throw.
             screenManager.shared_values.Clear();
-            DatabaseHelperClass c = new DatabaseHelperClass();
-            IList<tblNewInfo> _sharedInfo = c.ReadNewInformation();
+            DatabaseHelperClass databaseHelper = new DatabaseHelperClass();
+            IList<tblNewInfo> _sharedInfo = databaseHelper.ReadNewInformation();
             if (_sharedInfo.Count > 0)
             {
                 for (int i = 0; i < _sharedInfo.Count; i++)
@@ -238,7 +238,7 @@ namespace Shared
             if (_sharedInfo.Count == 2)
             {
                 is_new_game_draw = true;
-                c.Insert(new tblNewInfo("new_game", "false"));
+                databaseHelper.Insert(new tblNewInfo("new_game", "false"));
             }
         }
 

@@ -61,11 +61,11 @@ namespace Shared
 
         int initialNumber_of_page = 0;
         int lengthOfInt;
-        int temp;
+        int levelNumber;
 
         int counter;
         public static Texture2D[] star = new Texture2D[2];
-        string str1;
+        string levelText;
 
         /// <summary>
         /// Highest unlocked level in the selected pack. DrawLevel raises 0 to 1, so the first level
@@ -346,11 +346,11 @@ namespace Shared
 
                         // 1-based level number. Example: page i = 1, row j = 2, column k = 3 gives
                         // 30 + 10 + 3 + 1 = 44.
-                        temp = i * NumberOfRow * NumberOfColoumn + (NumberOfColoumn * j + k + 1);
+                        levelNumber = i * NumberOfRow * NumberOfColoumn + (NumberOfColoumn * j + k + 1);
 
-                        str1 = Convert.ToString(temp);
+                        levelText = Convert.ToString(levelNumber);
 
-                        lengthOfInt = str1.Length;
+                        lengthOfInt = levelText.Length;
 
                         if (actualLevel == 0)
                         {
@@ -360,13 +360,13 @@ namespace Shared
                         // Levels up to actualLevel are playable. The one equal to actualLevel uses
                         // "unlock" and earlier ones use "unlock2". Higher levels fall through to
                         // the lock icon.
-                        if (actualLevel >= temp)
+                        if (actualLevel >= levelNumber)
                         {
                             // The pressed button takes its size from clicked_button's animation,
                             // and its number scales with it.
-                            if (temp == clicked_button_number)
+                            if (levelNumber == clicked_button_number)
                             {
-                                if (temp == actualLevel)
+                                if (levelNumber == actualLevel)
                                 {
                                     spriteBatch.Draw(CastlePage.Instance.buttons, levelButtonPosition + new Vector2(button_width / 2, button_height / 2), ScreenManager._sprites["unlock"]._source, Color.White, 0f, ScreenManager._sprites["unlock"].center, clicked_button.GetScale(), SpriteEffects.None, 0);
                                 }
@@ -375,13 +375,13 @@ namespace Shared
                                     spriteBatch.Draw(CastlePage.Instance.buttons, levelButtonPosition + new Vector2(button_width / 2, button_height / 2), ScreenManager._sprites["unlock2"]._source, Color.White, 0f, ScreenManager._sprites["unlock2"].center, clicked_button.GetScale(), SpriteEffects.None, 0);
                                 }
 
-                                spriteBatch.DrawString(ArialFont, temp + "", levelButtonPosition + new Vector2(button_width / 2 - 1, button_height / 2 + 1), Color.Black, 0f, new Vector2(ArialFont.MeasureString(temp + "").X / 2, ArialFont.MeasureString(temp + "").Y / 2), clicked_button.GetScale().X * .8275f, SpriteEffects.None, 0);
-                                spriteBatch.DrawString(ArialFont, temp + "", levelButtonPosition + new Vector2(button_width / 2, button_height / 2), Color.White, 0f, new Vector2(ArialFont.MeasureString(temp + "").X / 2, ArialFont.MeasureString(temp + "").Y / 2), clicked_button.GetScale().X * .8275f, SpriteEffects.None, 0);
+                                spriteBatch.DrawString(ArialFont, levelNumber + "", levelButtonPosition + new Vector2(button_width / 2 - 1, button_height / 2 + 1), Color.Black, 0f, new Vector2(ArialFont.MeasureString(levelNumber + "").X / 2, ArialFont.MeasureString(levelNumber + "").Y / 2), clicked_button.GetScale().X * .8275f, SpriteEffects.None, 0);
+                                spriteBatch.DrawString(ArialFont, levelNumber + "", levelButtonPosition + new Vector2(button_width / 2, button_height / 2), Color.White, 0f, new Vector2(ArialFont.MeasureString(levelNumber + "").X / 2, ArialFont.MeasureString(levelNumber + "").Y / 2), clicked_button.GetScale().X * .8275f, SpriteEffects.None, 0);
                             }
 
                             else
                             {
-                                if (temp == actualLevel)
+                                if (levelNumber == actualLevel)
                                 {
                                     spriteBatch.Draw(CastlePage.Instance.buttons, levelButtonPosition + new Vector2(button_width / 2, button_height / 2), ScreenManager._sprites["unlock"]._source, Color.White, 0f, ScreenManager._sprites["unlock"].center, .725f, SpriteEffects.None, 0);
                                 }
@@ -390,13 +390,13 @@ namespace Shared
                                     spriteBatch.Draw(CastlePage.Instance.buttons, levelButtonPosition + new Vector2(button_width / 2, button_height / 2), ScreenManager._sprites["unlock2"]._source, Color.White, 0f, ScreenManager._sprites["unlock2"].center, .725f, SpriteEffects.None, 0);
                                 }
 
-                                spriteBatch.DrawString(ArialFont, temp + "", levelButtonPosition + new Vector2(button_width / 2 - 1, button_height / 2 + 1), Color.Black, 0f, new Vector2(ArialFont.MeasureString(temp + "").X / 2, ArialFont.MeasureString(temp + "").Y / 2), Text_Scaling, SpriteEffects.None, 0);
-                                spriteBatch.DrawString(ArialFont, temp + "", levelButtonPosition + new Vector2(button_width / 2, button_height / 2), Color.White, 0f, new Vector2(ArialFont.MeasureString(temp + "").X / 2, ArialFont.MeasureString(temp + "").Y / 2), Text_Scaling, SpriteEffects.None, 0);
+                                spriteBatch.DrawString(ArialFont, levelNumber + "", levelButtonPosition + new Vector2(button_width / 2 - 1, button_height / 2 + 1), Color.Black, 0f, new Vector2(ArialFont.MeasureString(levelNumber + "").X / 2, ArialFont.MeasureString(levelNumber + "").Y / 2), Text_Scaling, SpriteEffects.None, 0);
+                                spriteBatch.DrawString(ArialFont, levelNumber + "", levelButtonPosition + new Vector2(button_width / 2, button_height / 2), Color.White, 0f, new Vector2(ArialFont.MeasureString(levelNumber + "").X / 2, ArialFont.MeasureString(levelNumber + "").Y / 2), Text_Scaling, SpriteEffects.None, 0);
                             }
 
                             // Only 1, 2 or 3 draw stars; 0 or any other value draws none. With
                             // three stars the middle one sits 3 px lower.
-                            switch (stars[temp - 1])
+                            switch (stars[levelNumber - 1])
                             {
                                 case 1:
                                     {

@@ -92,7 +92,7 @@ namespace Shared
         public static int GameVersion;
         public static bool isNewVersionAvailable;
         public static float _backgoundScale;
-        private System.Timers.Timer t;
+        private System.Timers.Timer adLoadTimer;
         public AdPriority adPriority;
         public bool isWindowsPhone;
         private int bannerAdCount;
@@ -353,54 +353,54 @@ namespace Shared
         {
 
             DatabaseHelperClass DB = new DatabaseHelperClass();
-            tblInfo tmp = DB.ReadCommonInfo();
+            tblInfo info = DB.ReadCommonInfo();
             // An empty stored value falls back to 0 (the language falls back to -1). A non-numeric
             // value makes Convert.ToInt32 throw, and nothing here catches it.
-            if (tmp != null)
+            if (info != null)
             {
-                if (!string.Equals(tmp.Sound, ""))
+                if (!string.Equals(info.Sound, ""))
                 {
-                    settingArray[0] = Convert.ToInt32(tmp.Sound);
+                    settingArray[0] = Convert.ToInt32(info.Sound);
                 }
                 else
                     settingArray[0] = 0;
 
-                if (!string.Equals(tmp.Music, ""))
+                if (!string.Equals(info.Music, ""))
                 {
-                    settingArray[1] = Convert.ToInt32(tmp.Music);
+                    settingArray[1] = Convert.ToInt32(info.Music);
                 }
                 else
                     settingArray[1] = 0;
-                if (!string.Equals(tmp.Review, ""))
+                if (!string.Equals(info.Review, ""))
                 {
-                    settingArray[2] = Convert.ToInt32(tmp.Review);
+                    settingArray[2] = Convert.ToInt32(info.Review);
                 }
                 else
                     settingArray[2] = 0;
-                if (!string.Equals(tmp.Launch, ""))
+                if (!string.Equals(info.Launch, ""))
                 {
-                    settingArray[3] = Convert.ToInt32(tmp.Launch);
+                    settingArray[3] = Convert.ToInt32(info.Launch);
                 }
                 else
                     settingArray[3] = 0;
 
-                if (!string.Equals(tmp.Language, ""))
+                if (!string.Equals(info.Language, ""))
                 {
-                    settingArray[4] = Convert.ToInt32(tmp.Language);
+                    settingArray[4] = Convert.ToInt32(info.Language);
                 }
                 else
                     settingArray[4] = -1;
 
-                if (!string.Equals(tmp.TotalCoin, ""))
+                if (!string.Equals(info.TotalCoin, ""))
                 {
-                    TotalCoins = Convert.ToInt32(tmp.TotalCoin);
+                    TotalCoins = Convert.ToInt32(info.TotalCoin);
                 }
                 else
                     TotalCoins = 0;
 
                 // The flag is inverted: a stored EnableAds of "1" turns ads off, and any other
                 // value, including empty, turns them on.
-                if (tmp.EnableAds == "1")
+                if (info.EnableAds == "1")
                 {
                     AdManager.is_enable_ads = false;
                 }
@@ -487,7 +487,7 @@ namespace Shared
 
             alert.SetPositiveButton("Ok", (senderAlert, args) =>
             {
-                OnNoClick();
+                OnOkClick();
             });
 
 
@@ -507,7 +507,7 @@ namespace Shared
         }
 
 
-        void OnNoClick()
+        void OnOkClick()
         {
             Do_full_screen();
         }
@@ -546,14 +546,14 @@ namespace Shared
 
             isWindowsPhone = true;
 
-            if (t == null)
+            if (adLoadTimer == null)
             {
-                t = new System.Timers.Timer();
+                adLoadTimer = new System.Timers.Timer();
                 // Tell the timer what to do when it elapses
-                t.Interval = 1000;
-                t.Elapsed += new ElapsedEventHandler(t_Elapsed);
+                adLoadTimer.Interval = 1000;
+                adLoadTimer.Elapsed += new ElapsedEventHandler(adLoadTimer_Elapsed);
                 // Start it
-                t.Start();
+                adLoadTimer.Start();
             }
 
             if (_ads == null)
@@ -574,7 +574,7 @@ namespace Shared
         /// true, and the flag is cleared before the load so a slow load does not start twice.
         /// Exceptions are swallowed so the timer thread keeps running.
         /// </summary>
-        protected void t_Elapsed(object sender, ElapsedEventArgs e)
+        protected void adLoadTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             try
             {                

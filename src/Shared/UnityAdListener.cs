@@ -10,19 +10,19 @@ namespace Shared
 	//Performing rewarded video ads
     public class UnityAdListener : Java.Lang.Object,IUnityAdsListener
     {
-		public void OnUnityAdsError(UnityAds.UnityAdsError  p0, string p1)
+		public void OnUnityAdsError(UnityAds.UnityAdsError  error, string message)
 		{
             
 		}
 
-		public void OnUnityAdsFinish(string p0, UnityAds.FinishState p1)//finish
+		public void OnUnityAdsFinish(string placementId, UnityAds.FinishState result)//finish
 		{
             // Only the "rewardedVideo" placement can grant a reward, and only when it finished as
             // Completed; a skipped or failed rewarded video gets nothing, and either way the video
             // is closed.
-            if (p0 == "rewardedVideo")
+            if (placementId == "rewardedVideo")
             {
-                if (p1 == UnityAds.FinishState.Completed)
+                if (result == UnityAds.FinishState.Completed)
                 {
                     //--------------award video-------------
                     ScreenManager._instance.Reward_User("unity");
@@ -38,12 +38,12 @@ namespace Shared
             }
 		}
 
-		public void OnUnityAdsReady(string p0)
+		public void OnUnityAdsReady(string placementId)
 		{
             
 		}
 
-		public void OnUnityAdsStart(string p0)
+		public void OnUnityAdsStart(string placementId)
 		{
             
 		}

@@ -19,11 +19,11 @@ namespace SpriteReader
 
         public SpriteFrame(string textureRect, bool rotated, bool trimmed)
         {
-            string[] n = textureRect.Replace("{", "").Replace("}", "").Split(',');
-            int x = int.Parse(n[0].Trim());
-            int y = int.Parse(n[1].Trim());
-            int w = int.Parse(n[2].Trim());
-            int h = int.Parse(n[3].Trim());
+            string[] parts = textureRect.Replace("{", "").Replace("}", "").Split(',');
+            int x = int.Parse(parts[0].Trim());
+            int y = int.Parse(parts[1].Trim());
+            int w = int.Parse(parts[2].Trim());
+            int h = int.Parse(parts[3].Trim());
             _source = new Rectangle(x, y, w, h);
             center = new Vector2(_source.Width / 2f, _source.Height / 2f);
         }
