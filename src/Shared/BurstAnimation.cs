@@ -66,8 +66,7 @@ namespace Shared
             int ttl = ScreenManager.ran.Next(10, this.maxTTL);
 
 
-            Particle particle = new Particle(Flow.GamePlay.Instance.particle, position, velocity, angle, anglarVelocity, color, scales, ttl);
-            return particle;
+            return new Particle(Flow.GamePlay.Instance.particle, position, velocity, angle, anglarVelocity, color, scales, ttl);
         }
 
         public void Draw(SpriteBatch spriteBatch)

@@ -186,7 +186,7 @@ namespace Shared
             Vector2 size = ScreenManager.shop_font.MeasureString(screenManager.TotalCoins.ToString() ?? "");
             // The coin icon is drawn at 35% around its sprite centre, with the balance text to its
             // right at 60%.
-            spriteBatch.Draw(GamesSelectScreen.Instance.sprite_sheet, Vector2(20, 55), new Rectangle?(ScreenManager._sprites["coin"]._source), Color.White, 0, ScreenManager._sprites["coin"].center, 0.35f, SpriteEffects.None, 0);
+            spriteBatch.Draw(GamesSelectScreen.Instance.sprite_sheet, Vector2(20, 55), ScreenManager._sprites["coin"]._source, Color.White, 0, ScreenManager._sprites["coin"].center, 0.35f, SpriteEffects.None, 0);
             spriteBatch.DrawString(ScreenManager.shop_font, screenManager.TotalCoins.ToString() ?? "", new Vector2(40, 39), Color.White, 0, Vector2(0, 0), 0.6f, SpriteEffects.None, 0);
             base.Draw(gameTime);
         }

@@ -360,7 +360,7 @@ namespace Shared
             alert.SetCancelable(false);
             alert.SetOnCancelListener(Activity1._instance);
 
-            ((Android.App.Activity)Activity1._instance).RunOnUiThread(() =>
+            Activity1._instance.RunOnUiThread(() =>
             {
                 alert.Show();
             });

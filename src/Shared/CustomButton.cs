@@ -288,7 +288,7 @@ namespace Shared
 
             alert.SetCancelable(false);
             alert.SetOnCancelListener(Activity1._instance);
-            ((Android.App.Activity)(Activity1._instance)).RunOnUiThread(delegate
+            Activity1._instance.RunOnUiThread(delegate
             {
                 alert.Show();
             });

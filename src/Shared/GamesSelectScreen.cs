@@ -74,8 +74,7 @@ namespace Shared
                 screenManager.coin_back = LoadAsset<Texture2D>("coin_back");
                 screenManager.coin = LoadAsset<Texture2D>("coin");
                 screenManager.add_button = LoadAsset<Texture2D>("add_button");
-                SoundEffect s_b = LoadAsset<SoundEffect>("btn");
-                screenManager.click = s_b.CreateInstance();
+                screenManager.click = LoadAsset<SoundEffect>("btn").CreateInstance();
                 ScreenManager.shop_font = LoadAsset<BitmapFont>("shop");
                 
             }

@@ -593,7 +593,7 @@ namespace Shared
             {
                 // The grid height is 6 × 70 + 5 × 10 = 470 px from ygap. A tap outside that area
                 // is dropped at once.
-                if (screenManager.checkPoints(new Rectangle(Convert.ToInt32(xGap), Convert.ToInt32(ygap), Convert.ToInt32(Device_Width - 2 * xGap), Convert.ToInt32(button_height * NumberOfRow + yGapBetweenButtons * (NumberOfRow - 1))), tappingPosition))
+                if (screenManager.checkPoints(new Rectangle(xGap, ygap, Device_Width - 2 * xGap, button_height * NumberOfRow + yGapBetweenButtons * (NumberOfRow - 1)), tappingPosition))
                 {
 
                     for (int i = 0; i < NumberOfRow; i++)
@@ -608,7 +608,7 @@ namespace Shared
                             // first cell of the next frame, which clears it.
                             counter++;
 
-                            if (screenManager.checkPoints(new Rectangle(Convert.ToInt32(levelButtonPosition.X), Convert.ToInt32(levelButtonPosition.Y), Convert.ToInt32(button_width), Convert.ToInt32(button_height)), tappingPosition))
+                            if (screenManager.checkPoints(new Rectangle(Convert.ToInt32(levelButtonPosition.X), Convert.ToInt32(levelButtonPosition.Y), button_width, button_height), tappingPosition))
                             {
                                 // The click sound plays for locked levels too; only unlocked ones
                                 // set clicked_button_number.

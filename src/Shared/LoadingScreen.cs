@@ -130,8 +130,7 @@ namespace Shared
         private void LoadXMLFilesOld(string xml_file)
         {
             string[] file_names = { xml_file + ".xml" };
-            PList mainDict1 = new PList();
-            PList dictTemp = mainDict1;
+            PList dictTemp = new PList();
 
             for (int i = 0; i < file_names.Length; i++)
             {
@@ -154,8 +153,7 @@ namespace Shared
         {
             string[] file_names = { "Buttons.xml", "blocksImage.xml", "levelPage.xml", "images.xml", "balls.xml" };
 
-            PList mainDict1 = new PList();
-            PList dictTemp = mainDict1;
+            PList dictTemp = new PList();
 
             for (int i = 0; i < file_names.Length; i++)
             {
@@ -184,8 +182,7 @@ namespace Shared
         {
             string[] file_names = { file_name + ".xml" };
 
-            PList mainDict1 = new PList();
-            PList dictTemp = mainDict1;
+            PList dictTemp = new PList();
 
             for (int i = 0; i < file_names.Length; i++)
             {

@@ -123,7 +123,7 @@ namespace Shared
         {
             spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.7f);
             Texture2D sprite_sheet = GamesSelectScreen.Instance.sprite_sheet;
-            spriteBatch.Draw(sprite_sheet, new Vector2(Device_Width / 2, Device_Height / 2), new Rectangle?(ScreenManager._sprites["pause"]._source), Color.White, 0.0f, ScreenManager._sprites["pause"].center, 0.9f, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(sprite_sheet, new Vector2(Device_Width / 2, Device_Height / 2), ScreenManager._sprites["pause"]._source, Color.White, 0.0f, ScreenManager._sprites["pause"].center, 0.9f, SpriteEffects.None, 0.0f);
             string[] names = new string[3] { "resume_setting", "pause_main", "pause_setting" };
             for (int i = 0; i < 3; i++)
             {
@@ -131,11 +131,11 @@ namespace Shared
                 // 0.97, the same base scale the CustomButton was created with.
                 if (clicked_button_number == i)
                 {
-                    spriteBatch.Draw(sprite_sheet, new Vector2(Device_Width / 2, Device_Height / 2 - 64 + i * 87), new Rectangle?(ScreenManager._sprites[names[i]]._source), Color.White, 0.0f, ScreenManager._sprites[names[i]].center, clicked_button.GetScale(), SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(sprite_sheet, new Vector2(Device_Width / 2, Device_Height / 2 - 64 + i * 87), ScreenManager._sprites[names[i]]._source, Color.White, 0.0f, ScreenManager._sprites[names[i]].center, clicked_button.GetScale(), SpriteEffects.None, 0.0f);
                 }
                 else
                 {
-                    spriteBatch.Draw(sprite_sheet, new Vector2(Device_Width / 2, Device_Height / 2 - 64 + i * 87), new Rectangle?(ScreenManager._sprites[names[i]]._source), Color.White, 0.0f, ScreenManager._sprites[names[i]].center, 0.97f, SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(sprite_sheet, new Vector2(Device_Width / 2, Device_Height / 2 - 64 + i * 87), ScreenManager._sprites[names[i]]._source, Color.White, 0.0f, ScreenManager._sprites[names[i]].center, 0.97f, SpriteEffects.None, 0.0f);
                 }
 
             }

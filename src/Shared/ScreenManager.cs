@@ -713,10 +713,9 @@ namespace Shared
 
             
             
-            SoundEffect click1 = screenManagerContent.Load<SoundEffect>("btn");
             // Click uses one sound instance, so a click that plays while another is still playing
             // does not overlap it.
-            click = click1.CreateInstance();
+            click = screenManagerContent.Load<SoundEffect>("btn").CreateInstance();
 
             GameFont = screenManagerContent.Load<SpriteFont>("gamefont");
             ArialFont = screenManagerContent.Load<SpriteFont>("Arial");
@@ -781,8 +780,7 @@ namespace Shared
                 {
                     if (Convert.ToString(item.Name) == currentCulture)
                     {
-                        List<String> _splitList = Convert.ToString(item.Value).Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList<String>();
-                        workingList = _splitList;
+                        workingList = item.Value.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList<String>();
                         foreach (string item1 in workingList)
                         {
                             // A listed culture must match the full culture name. The file name is
@@ -820,7 +818,7 @@ namespace Shared
 
             foreach (XElement Properties in languageManagerDocument.Descendants("GamePage"))
             {
-                Game_Name = Convert.ToString(Properties.Attribute("AppName").Value);
+                Game_Name = Properties.Attribute("AppName").Value;
 
                 switch (language)
                 {
@@ -895,12 +893,12 @@ namespace Shared
         /// </summary>
         public void readXml()
         {
-            foreach (XElement Properties in languageManagerDocument.Descendants(Convert.ToString(updateableGameScreen.GetType().Name)))
+            foreach (XElement Properties in languageManagerDocument.Descendants(updateableGameScreen.GetType().Name))
             {
 
                 updateableGameScreen.wordsList.Clear();
 
-                updateableGameScreen.wordsList = Convert.ToString(Properties.Attribute("Texts").Value).Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList<String>();
+                updateableGameScreen.wordsList = Properties.Attribute("Texts").Value.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList<String>();
                 updateableGameScreen.wordsList.Capacity = updateableGameScreen.wordsList.Count;
 
                 foreach (XElement vimapEnglish in launguageDocument.Descendants("vimapTag"))
@@ -908,7 +906,7 @@ namespace Shared
 
                     for (int i = 0; i < updateableGameScreen.wordsList.Count; i++)
                     {
-                        updateableGameScreen.wordsList[i] = Convert.ToString(vimapEnglish.Attribute(updateableGameScreen.wordsList[i]).Value);
+                        updateableGameScreen.wordsList[i] = vimapEnglish.Attribute(updateableGameScreen.wordsList[i]).Value;
 
                         // "AppName" inside a text is replaced with the localized game name.
                         if (updateableGameScreen.wordsList[i].Contains("AppName"))
@@ -928,13 +926,13 @@ namespace Shared
         /// </summary>
         public void readXml(string ClassName, ref List<string> wordsList)
         {
-            foreach (XElement Properties in languageManagerDocument.Descendants(Convert.ToString(ClassName)))
+            foreach (XElement Properties in languageManagerDocument.Descendants(ClassName))
             {
 
                 wordsList.Clear();
 
 
-                wordsList = Convert.ToString(Properties.Attribute("Texts").Value).Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList<String>();
+                wordsList = Properties.Attribute("Texts").Value.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList<String>();
                 wordsList.Capacity = wordsList.Count;
 
                 foreach (XElement vimapEnglish in launguageDocument.Descendants("vimapTag"))
@@ -942,7 +940,7 @@ namespace Shared
 
                     for (int i = 0; i < wordsList.Count; i++)
                     {
-                        wordsList[i] = Convert.ToString(vimapEnglish.Attribute(wordsList[i]).Value);
+                        wordsList[i] = vimapEnglish.Attribute(wordsList[i]).Value;
 
 
                         if (wordsList[i].Contains("AppName"))
@@ -1680,7 +1678,7 @@ namespace Shared
             // Yes moves the task to the background instead of finishing the activity.
             alert.SetPositiveButton("Yes", (senderAlert, args) =>
             {                
-                ((Android.App.Activity)_activiy).MoveTaskToBack(true);
+                _activiy.MoveTaskToBack(true);
             });
 
             alert.SetNegativeButton("No", (senderAlert, args) =>
@@ -1704,12 +1702,12 @@ namespace Shared
         /// </summary>
         public void Do_full_screen() {
 
-            var uiOptions = (int)((Activity)_activiy).Window.DecorView.SystemUiVisibility;
+            var uiOptions = (int)_activiy.Window.DecorView.SystemUiVisibility;
             uiOptions |= (int)SystemUiFlags.HideNavigation;
             uiOptions |= (int)SystemUiFlags.ImmersiveSticky;
             uiOptions |= (int)SystemUiFlags.Fullscreen;
             uiOptions |= (int)SystemUiFlags.LowProfile;
-            ((Activity)_activiy).Window.DecorView.SystemUiVisibility = (StatusBarVisibility)uiOptions;
+            _activiy.Window.DecorView.SystemUiVisibility = (StatusBarVisibility)uiOptions;
 
 
             

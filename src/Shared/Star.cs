@@ -173,14 +173,14 @@ namespace Shared
             if (this.isAnimation)
             {
                 spriteBatch.Draw(_backAnimation._image, _backAnimation.getPosition() + _extra, null
-                    , _backAnimation.getColor(), _backAnimation.getRotation(), Vector2((int)_star._image.Width / 2, (int)_star._image.Height / 2), _backAnimation.getScale(), SpriteEffects.None, 0.0f);
+                    , _backAnimation.getColor(), _backAnimation.getRotation(), Vector2(_star._image.Width / 2, _star._image.Height / 2), _backAnimation.getScale(), SpriteEffects.None, 0.0f);
                 if (bursts != null)
                 {
                     bursts.Draw(spriteBatch);
                 }
             }
             spriteBatch.Draw(_star._image, _star.getPosition() + _extra, null
-                    , _star.getColor(), _star.getRotation(), Vector2((int)_star._image.Width / 2, (int)_star._image.Height / 2), _star.getScale(), SpriteEffects.None, 0.0f);
+                    , _star.getColor(), _star.getRotation(), Vector2(_star._image.Width / 2, _star._image.Height / 2), _star.getScale(), SpriteEffects.None, 0.0f);
         }
 
     }
