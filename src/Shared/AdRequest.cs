@@ -66,14 +66,14 @@ namespace Shared
         #endregion
 
         int adnumber;
-        bool CheckForVersion;
+        bool versionChecked;
         public void RequestAd()
         {
             try
             {
                 // Once a full reply has been parsed, RequestAd sends no further requests for the
                 // life of this object.
-                if (!CheckForVersion)
+                if (!versionChecked)
                 {
                     Url = "http://www.studio.example/CheckNewVersionAndroid.aspx?game=" + ScreenManager.Game_Name;
 
@@ -136,7 +136,7 @@ namespace Shared
 
                         // This is reached only when every present field parses. An empty body or a
                         // parse failure leaves it false, so the next RequestAd call asks again.
-                        CheckForVersion = true;                     
+                        versionChecked = true;                     
                     }
                 }
             }
